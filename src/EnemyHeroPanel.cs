@@ -1,0 +1,69 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class EnemyHeroPanel : PanelParent
+{
+    public Transform contentParent;
+    public EnemyHeroContent content;
+
+    public Text goldText;
+
+    private int count;
+
+    public override void Init()
+    {
+
+        // Old rows are removed first so reopening the panel does not add duplicate rows.
+        ChildDestroy();
+
+        // dList must be non-null here. count is reused by SetParentHeight.
+        count = TengokuCanvas.dList.Count;
+
+        for (int i = 0; i < count; i++)
+        {
+            EnemyHeroContent ehc = Instantiate(content);
+            ehc.transform.SetParent(contentParent);
+            // SetParent keeps the world scale, so the scale is reset to 1.
+            ehc.transform.localScale = new Vector3(1, 1, 1);
+            ehc.Init(i);
+        }
+
+
+        goldText.text = "GOLD: " + SavableSingleton<SaveData>.Instance.moneyData.gold + "G";
+
+        SetParentHeight();
+
+        base.Init();
+    }
+
+    public override void SelfClose()
+    {
+        CommonCanvas.isSomeThingPanelOpen = false;
+        base.SelfClose();
+    }
+
+    void SetParentHeight()
+    {
+
+        Vector2 prevSize = contentParent.GetComponent<RectTransform>().sizeDelta;
+
+        // Six rows fit the default height. Beyond that each row takes 92 plus a 40 margin, for
+        // example 10 rows gives 960.
+        if (count <= 6)
+        {
+            contentParent.GetComponent<RectTransform>().sizeDelta = new Vector2(prevSize.x, prevSize.y);
+        }
+        else
+        {
+            contentParent.GetComponent<RectTransform>().sizeDelta = new Vector2(prevSize.x, 92* count+40);
+        }
+    }
+
+    void ChildDestroy()
+    {
+        foreach (Transform n in contentParent.transform)
+        {
+            Destroy(n.gameObject);
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LocalizeTextBox : MonoBehaviour {
+
+	[Multiline]
+	public string englishText;
+	[Multiline]
+	public string chaiText;
+	[Multiline]
+	public string kanText;
+
+	void Start () {
+		Text text = GetComponent<Text>();
+	}
+
+	public static string SetLanguage(string[] sList){
+		string txt = sList[0];
+		return txt;
+	}
+}

@@ -1,0 +1,135 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Pet : BattleCharacter
+{
+	private Image petImage;
+	private int spriteNum;
+	private int atkSpriteNum;
+	/// <summary>
+	/// This is a ping-pong frame order, so the wait loop plays forward and then back without
+	/// repeating the end frames.
+	/// </summary>
+	private int[] intList = new int[6] { 0, 1, 2, 3, 2, 1 };
+	private Sprite[] waitImageList;
+	private Sprite[] attackImageList;
+	[HideInInspector]
+	public float speed;
+	[HideInInspector]
+	public int atkRate;
+	[HideInInspector]
+	public bool isAttack;
+
+	private void Awake()
+	{
+	}
+
+	public override void Init()
+	{
+		base.Init();
+		base.gameObject.SetActive(true);
+		PetMaster petMaster = CommonCanvas.s_CommonCanvas.petMasterTable.All[SavableSingleton<SaveData>.Instance.heroSaveData.petNumber];
+		waitImageList = Resources.LoadAll<Sprite>("Pet/" + petMaster.ImageString + "/wait");
+		attackImageList = Resources.LoadAll<Sprite>("Pet/" + petMaster.ImageString + "/attack");
+		// Size scales with the sprite's texture width by 1.4, capped at 150 units. A width of 100
+		// gives 140, and 120 gives 150.
+		float num = Mathf.Min((float)waitImageList[0].textureRect.width * 1.4f, 150f);
+		petImage = base.transform.Find("PetImage").GetComponent<Image>();
+		petImage.rectTransform.sizeDelta = new Vector2(num, num);
+		speed = petMaster.Speed;
+		atkRate = petMaster.RateAtk;
+		CalcSpeedBar();
+	}
+
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+		if (CommonCanvas.s_CommonCanvas.battlePanel.isBattling)
+		{
+			// The timer advances only while the panel reports an active fight, so the pet pauses
+			// during the start, win and lose screens.
+			atkTimer += Time.deltaTime;
+			CalcSpeedBar();
+			// speed is the attack interval in seconds; a larger value means slower attacks.
+			if (atkTimer >= speed)
+			{
+				atkTimer = 0f;
+				Atk();
+			}
+		}
+	}
+
+	public override void Atk()
+	{
+		base.Atk();
+		SoundManager.Instance.PlaySE(16);
+		anim.SetBool("Attack", true);
+		long num = CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.petAtk;
+		float num2 = UnityEngine.Random.Range(0f, 100f);
+		bool isCri = false;
+		// The pet uses the hero's crit chance and multiplier.
+		if (num2 <= CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.heroCritical)
+		{
+			isCri = true;
+			// The cast to int truncates the result into the int range before widening it back to
+			// long.
+			num = (int)((float)num * CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.heroCriRate);
+		}
+		// Each hit varies randomly between the base value and 20% more. A float Range excludes
+		// nothing, so values from 100 to 120 are possible.
+		num = (int)UnityEngine.Random.Range((float)num, (float)num * 1.2f);
+		CommonCanvas.s_CommonCanvas.battlePanel.bEnemy.Damage(isCri, num);
+	}
+
+	public override void CalcSpeedBar()
+	{
+		if (atkTimer <= 0f)
+		{
+			speedBar.localScale = new Vector3(0f, 1f, 1f);
+		}
+		else if (atkTimer >= speed)
+		{
+			speedBar.localScale = new Vector3(1f, 1f, 1f);
+			// The timer is clamped so the bar never overshoots between attacks.
+			atkTimer = speed;
+		}
+		else
+		{
+			speedBar.localScale = new Vector3(atkTimer / speed, 1f, 1f);
+		}
+	}
+
+	public void AtkChanger()
+	{
+		// One extra call after the last frame ends the attack animation instead of showing a
+		// frame.
+		if (atkSpriteNum < attackImageList.Length)
+		{
+			petImage.sprite = attackImageList[atkSpriteNum];
+			atkSpriteNum++;
+		}
+		else
+		{
+			atkSpriteNum = 0;
+			anim.SetBool("Attack", false);
+			isAttack = false;
+		}
+	}
+
+	public void Changer()
+	{
+		petImage.sprite = waitImageList[intList[spriteNum]];
+		// The 5 here must match intList.Length - 1.
+		if (spriteNum < 5)
+		{
+			spriteNum++;
+		}
+		else
+		{
+			spriteNum = 0;
+		}
+	}
+}

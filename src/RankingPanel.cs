@@ -1,0 +1,66 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class RankingPanel : PanelParent
+{
+    public Transform contentBG;
+    public RankingContent rankingContent;
+    bool isShowRanking = false;
+
+    /// <summary>
+    /// Polls until the ranking list arrives, then builds the rows once. isShowRanking stops them
+    /// being rebuilt every frame.
+    /// </summary>
+    private void Update()
+    {
+        if (MbaasManager.s_rankingList != null && !isShowRanking)
+        {
+            for (int i = 0; i < MbaasManager.s_rankingList.Count; i++)
+            {
+                RankingContent rc = Instantiate(rankingContent);
+                rc.transform.SetParent(contentBG);
+                rc.transform.localPosition = new Vector3(0, 0, 0);
+                rc.transform.localScale = new Vector3(1, 1, 1);
+                rc.Init(i,MbaasManager.s_rankingList[i]);
+            }
+
+            Vector2 cd = contentBG.GetComponent<RectTransform>().sizeDelta;
+            // Each row is given 53 units plus 20 of padding. For example, 10 rows give a content
+            // height of 550.
+            contentBG.GetComponent<RectTransform>().sizeDelta = new Vector2(cd.x, 53 * MbaasManager.s_rankingList.Count + 20);
+
+            isShowRanking = true;
+        }
+    }
+
+
+    /// <summary>
+    /// Clears old rows before rebuilding. A cached ranking list is reused and only fetched when it
+    /// is null.
+    /// </summary>
+    public override void Init()
+    {
+        isShowRanking = false;
+        foreach (Transform n in contentBG.transform)
+        {
+            Destroy(n.gameObject);
+        }
+
+        // Marks a panel as open; SelfClose clears the flag again.
+        CommonCanvas.isSomeThingPanelOpen = true;
+
+        if (MbaasManager.s_rankingList == null)
+        {
+            MbaasManager.GetRankingData();
+        }
+
+        
+        base.Init();
+    }
+
+    public override void SelfClose()
+    {
+        CommonCanvas.isSomeThingPanelOpen = false;
+        base.SelfClose();
+    }
+
+}
