@@ -45,5 +45,8 @@ public class LineCanvas : MonoBehaviour
 
             lineList[i].LineInit();
         }
+        // The endless floor's zones are MugenChangeLine children.
+        foreach (Transform child in transform)
+            if (child.GetComponent<MugenChangeLine>() != null) child.GetComponent<MugenChangeLine>().LineInit();
     }
 }

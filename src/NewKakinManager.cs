@@ -161,6 +161,8 @@ public class NewKakinManager : MonoBehaviour, IStoreListener {
             return;
         }
         SavableSingleton<SaveData>.Instance.moneyData.crystal += 1;
+        SavableSingleton<SaveData>.Instance.dougaGetDate = System.DateTime.Today.ToString();
+        SavableSingleton<SaveData>.Instance.dougaGetBoolInt = 1;
         SavableSingleton<SaveData>.Instance.Save();
         Header.s_header.SetMoneyText();
     }
@@ -198,6 +200,7 @@ public class NewKakinManager : MonoBehaviour, IStoreListener {
 
     public void Awake()
     {
+        Welletec8PayAndroidBridge.Instance.QueryPrices(ShopPanel.priceCallback);
     }
 
     private void OnTransactionsRestored(bool success)

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// The lose screen. Its revive button calls BattlePanel.Hukkatu and its close button
+/// BattlePanel.SelfClose.
+/// </summary>
+public class BattleLose : MonoBehaviour
+{
+	public void Init()
+	{
+		base.gameObject.SetActive(true);
+	}
+}

@@ -1,0 +1,7 @@
+[System.Serializable]
+public class EnemyMaster
+{
+    public string Name_ja;
+    public string ImageString;
+    public int StatusType;
+}

@@ -1,0 +1,5 @@
+[System.Serializable]
+public class GirlSaveData
+{
+    public int getBoolInt;
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class ItemSaveData
+{
+    public int getBoolInt;
+    public int plusAmount;
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class KakinItem
+{
+    public string productName;
+    public int amount;
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class MasterTable<T>
+{
+    public List<T> All;
+}

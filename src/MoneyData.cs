@@ -1,0 +1,6 @@
+[System.Serializable]
+public class MoneyData
+{
+    public long gold;
+    public int crystal;
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// The base of the panels. Top panels clear CommonCanvas.isSomeThingPanelOpen themselves.
+/// </summary>
+public class PanelParent : MonoBehaviour
+{
+    public virtual void Init()
+    {
+        SoundManager.Instance.PlaySE(0);
+        gameObject.SetActive(true);
+        CommonCanvas.isSomeThingPanelOpen = true;
+    }
+
+    public virtual void SelfClose()
+    {
+        SoundManager.Instance.PlaySE(1);
+        gameObject.SetActive(false);
+    }
+}
