@@ -23,7 +23,7 @@ static class Scenes
         title.sousu.gameObject.AddComponent<AudioSource>();
         title.sousu = title.sousu.gameObject.GetComponent<AudioSource>();
         title.loadCanvas.SetActive(false);
-        Label("titleText", title.transform, "勇者的天国");
+        Label("titleText", title.transform, "点击开始");
         Click(title.transform, "StartButton", title, "OpenGameScene");
     }
 
@@ -138,7 +138,7 @@ static class Scenes
         Click(option.akirameruPanel.transform, "GiveUpButton", option, "GameEnd");
         Click(option.akirameruPanel.transform, "AkirameruCloseButton", option, "CloseAkirameruPanel");
         Click(option.transform, "CreditButton", option, "OpenCreditPanel");
-        Label("creditText", option.creditPanel.transform, "制作：勇者的天国制作组");
+        Label("creditText", option.creditPanel.transform, "制作人员名单");
         Click(option.creditPanel.transform, "CreditCloseButton", option, "CloseCreditPanel");
         Click(option.transform, "OptionCloseButton", option, "SelfClose");
         shop.price = new Text[5];
