@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 public class BattleCharacter : MonoBehaviour
 {
@@ -30,5 +31,62 @@ public class BattleCharacter : MonoBehaviour
 	protected virtual float AtkInterval()
 	{
 		return 1f;
+	}
+
+	/// <summary>
+	/// The hero's and the enemy's timer: while the fight goes on, they attack every AtkInterval.
+	/// </summary>
+	protected void UpdateAtkTimer()
+	{
+		if (CommonCanvas.s_CommonCanvas.battlePanel.isBattling)
+		{
+			atkTimer += Time.deltaTime;
+			CalcSpeedBar();
+			if (atkTimer >= AtkInterval())
+			{
+				atkTimer = 0f;
+				Atk();
+			}
+		}
+	}
+
+	/// <summary>
+	/// A hit as Pet.Atk makes it: a critical by the percent chance multiplies it by criRate, then
+	/// it varies from x1 to x1.2.
+	/// </summary>
+	protected static long HitAmount(long atk, float critical, float criRate, out bool isCri)
+	{
+		isCri = UnityEngine.Random.Range(0f, 100f) <= critical;
+		if (isCri)
+		{
+			atk = (long)((float)atk * criRate);
+		}
+		return (long)UnityEngine.Random.Range((float)atk, (float)atk * 1.2f);
+	}
+
+	/// <summary>
+	/// Lowers HP and shows the damage. True when this hit ends the fight.
+	/// </summary>
+	protected bool TakeDamage(CharaStatus status, Text hpText, bool isCri, long amount)
+	{
+		BattlePanel battlePanel = CommonCanvas.s_CommonCanvas.battlePanel;
+		status.nowHp = System.Math.Max(0L, status.nowHp - amount);
+		if (isCri)
+		{
+			battlePanel.ShowCriDamageText(base.transform.position, amount.ToString());
+		}
+		else
+		{
+			battlePanel.ShowDamageText(base.transform.position, amount.ToString());
+		}
+		battlePanel.ShowHitEffect(base.transform.position);
+		SoundManager.Instance.PlaySE(isCri ? 6 : 5);
+		ShowHp(status, hpText);
+		return status.nowHp <= 0 && battlePanel.isBattling;
+	}
+
+	protected static void ShowHp(CharaStatus status, Text hpText)
+	{
+		hpText.text = "HP " + status.nowHp + "/" + status.statusList[0];
 	}
 }

@@ -27,7 +27,7 @@ public class BattleEnemy : BattleCharacter
 		dropSyurui = ChangeLine.s_soubiSyurui;
 		dropNumber = ChangeLine.s_soubiNum;
 		CalcSpeedBar();
-		SetHpText();
+		ShowHp(status, hpText);
 	}
 
 	public void BossInit(int table, int level, float rate)
@@ -44,7 +44,7 @@ public class BattleEnemy : BattleCharacter
 		SetReward(level, 5);
 		isDrop = false;
 		CalcSpeedBar();
-		SetHpText();
+		ShowHp(status, hpText);
 	}
 
 	public void TaisenInit(TourokuHeroData d)
@@ -57,7 +57,7 @@ public class BattleEnemy : BattleCharacter
 		expAmount = 0L;
 		isDrop = false;
 		CalcSpeedBar();
-		SetHpText();
+		ShowHp(status, hpText);
 	}
 
 	/// <summary>
@@ -72,47 +72,20 @@ public class BattleEnemy : BattleCharacter
 
 	private void Update()
 	{
-		if (battlePanel.isBattling)
-		{
-			atkTimer += Time.deltaTime;
-			CalcSpeedBar();
-			if (atkTimer >= status.speed)
-			{
-				atkTimer = 0f;
-				Atk();
-			}
-		}
+		UpdateAtkTimer();
 	}
 
 	public override void Atk()
 	{
 		base.Atk();
-		long num = battlePanel.battleStatus.enemyAtk;
-		bool isCri = false;
-		if (UnityEngine.Random.Range(0f, 100f) <= battlePanel.battleStatus.enemyCritical)
-		{
-			isCri = true;
-			num = (long)((float)num * battlePanel.battleStatus.enemyCriRate);
-		}
-		num = (long)UnityEngine.Random.Range((float)num, (float)num * 1.2f);
+		bool isCri;
+		long num = HitAmount(battlePanel.battleStatus.enemyAtk, battlePanel.battleStatus.enemyCritical, battlePanel.battleStatus.enemyCriRate, out isCri);
 		battlePanel.bHero.Damage(isCri, num);
 	}
 
 	public void Damage(bool isCri, long amount)
 	{
-		status.nowHp = System.Math.Max(0L, status.nowHp - amount);
-		if (isCri)
-		{
-			battlePanel.ShowCriDamageText(base.transform.position, amount.ToString());
-		}
-		else
-		{
-			battlePanel.ShowDamageText(base.transform.position, amount.ToString());
-		}
-		battlePanel.ShowHitEffect(base.transform.position);
-		SoundManager.Instance.PlaySE(isCri ? 6 : 5);
-		SetHpText();
-		if (status.nowHp <= 0 && battlePanel.isBattling)
+		if (TakeDamage(status, hpText, isCri, amount))
 		{
 			battlePanel.isBattling = false;
 			battlePanel.Win();
@@ -122,10 +95,5 @@ public class BattleEnemy : BattleCharacter
 	protected override float AtkInterval()
 	{
 		return status.speed;
-	}
-
-	private void SetHpText()
-	{
-		hpText.text = "HP " + status.nowHp + "/" + status.statusList[0];
 	}
 }

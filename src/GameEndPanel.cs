@@ -29,7 +29,8 @@ public class GameEndPanel : PanelParent
 		}
 		TekiTouroku.Touroku();
 		CommonCanvas.isSomeThingPanelOpen = false;
-		// TengokuCanvas.Start hides this panel.
+		// Heaven is the saved floor from now on; TengokuCanvas.Start hides this panel.
+		CommonCanvas.s_CommonCanvas.SetSceneData("Tengoku");
 		SceneManager.LoadScene("Tengoku");
 	}
 }

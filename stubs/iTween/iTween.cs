@@ -29,8 +29,7 @@ public class iTween : MonoBehaviour
         elapsed += Time.deltaTime;
         if (elapsed < delay) return;
         float k = (elapsed - delay) / time;
-        GetComponent<SpriteRenderer>().color = new Color(Mathf.Lerp(from.r, original.r, k), Mathf.Lerp(from.g, original.g, k),
-            Mathf.Lerp(from.b, original.b, k), Mathf.Lerp(from.a, original.a, k));
+        GetComponent<SpriteRenderer>().color = Color.Lerp(from, original, k);
         if (k >= 1f) Destroy(this);
     }
 }
