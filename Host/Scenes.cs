@@ -20,8 +20,6 @@ static class Scenes
     static void Title()
     {
         var title = Make<TitleMaster>("TitleMaster", null);
-        title.sousu.gameObject.AddComponent<AudioSource>();
-        title.sousu = title.sousu.gameObject.GetComponent<AudioSource>();
         title.loadCanvas.SetActive(false);
         Label("titleText", title.transform, "点击开始");
         Click(title.transform, "StartButton", title, "OpenGameScene");
@@ -33,7 +31,7 @@ static class Scenes
         var header = Make<Header>("Header", null);
         var canvas = Make<CommonCanvas>("CommonCanvas", null);
         Make<FadeCanvas>("FadeCanvas", null).fadeImage.SetActive(false);
-        var kakin = Make<NewKakinManager>("NewKakinManager", null);
+        var kakin = Make<NewKakinManager>("NewKakinManager", canvas.transform); // kept with the canvas: heaven's video button needs it
         kakin.kakinItemList = new[] { Kakin("crystal10", 10), Kakin("crystal33", 33), Kakin("crystal120", 120), Kakin("crystal333", 333), Kakin("crystal777", 777) };
         kakin.present3 = new PresentItem { syurui = 0, num = 4 };
         kakin.present4 = new PresentItem { syurui = 2, num = 6 };
@@ -73,7 +71,6 @@ static class Scenes
         Click(menu.transform, "StatusButton", menu, "OpenStatusPanel");
         Click(menu.transform, "SoubiButton", menu, "OpenSoubiStatusPanel");
         Click(menu.transform, "MenuCloseButton", menu, "SelfClose");
-        menu.isekaiButton.GetComponent<Button>();
         var option = Make<OptionPanel>("OptionPanel", canvas.transform);
         var shop = Make<ShopPanel>("ShopPanel", canvas.transform);
         var gatya = Make<GatyaPanel>("GatyaPanel", canvas.transform);
@@ -130,8 +127,6 @@ static class Scenes
         Click(pet.transform, "PetCloseButton", pet, "SelfClose");
 
         // Options, shop and gacha
-        option.bgmToggle.gameObject.AddComponent<Toggle>();
-        option.bgmToggle = option.bgmToggle.GetComponent<Toggle>();
         option.bgmToggle.onValueChanged.AddPersistentListener(option, "ChangeBGM");
         option.seToggle.onValueChanged.AddPersistentListener(option, "ChangeSE");
         Click(option.transform, "AkirameruButton", option, "OpenAkirameruPanel");
@@ -178,6 +173,9 @@ static class Scenes
         battle.criTextPool.prefab = Make<DamageTextObject>("CriDamageText", prefabs).gameObject;
         battle.hitEffectPool.prefab = Make<HitEffect>("HitEffect", prefabs).gameObject;
         battle.deathEffect.SetActive(false);
+        // The drop's image, name and new badge are parts of the drop box, hidden with it on a win without a drop.
+        var got = battle.battleWin;
+        foreach (var part in new Component[] { got.getImage, got.getImageFrame, got.getName, got.newImageObject.transform }) part.transform.SetParent(got.getObject.transform, false);
 
         // The other panels
         var girl = canvas.girlPanel;

@@ -114,6 +114,8 @@ public class GatyaPanel : PanelParent
             gatyaContentList[i].outline.enabled = false;
             gatyaContentList[i].gameObject.SetActive(false);
         }
+        // The cards have unlocked the items and raised their plus amounts.
+        SavableSingleton<SaveData>.Instance.Save();
         string[] gatyaTextList = new string[] { "抽選中...", "In lottery...", "在彩票...", "추첨 중..." };
         resultText.text = LocalizeTextBox.SetLanguage(gatyaTextList);
 
@@ -165,6 +167,8 @@ public class GatyaPanel : PanelParent
         {
             gatyaContentList[i].gameObject.SetActive(false);
         }
+        // The cards have unlocked the items and raised their plus amounts.
+        SavableSingleton<SaveData>.Instance.Save();
 
         gatyaBigEffect.SetActive(false);
         base.SelfClose();

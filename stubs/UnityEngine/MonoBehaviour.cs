@@ -44,6 +44,7 @@ namespace UnityEngine
     {
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal double resumeAt;
+        internal int resumeFrame;
         internal bool done;
 
         internal void Step(MonoBehaviour owner)
@@ -53,6 +54,7 @@ namespace UnityEngine
                 if (!stack.Peek().MoveNext()) { stack.Pop(); continue; }
                 object y = stack.Peek().Current;
                 if (y is IEnumerator nested) { stack.Push(nested); continue; }
+                resumeFrame = Engine.frame + 1;
                 resumeAt = y is WaitForSeconds w ? Engine.time + w.seconds : 0;
                 return;
             }

@@ -56,7 +56,9 @@ namespace UnityEngine.UI
 
     public class Text : Graphic
     {
-        public string text = "";
+        string value = "";
+        // As in Unity, null is kept as an empty text.
+        public string text { get { return value; } set { this.value = value ?? ""; } }
     }
 
     public class Image : Graphic
