@@ -221,7 +221,7 @@ public class BattlePanel : PanelParent
 		battleStatus.heroCritical = Mathf.Min(num * 4f + 1f, 50f);
 		battleStatus.enemyCritical = Mathf.Min(num2 * 4f + 1f, 50f);
 		// The crit multiplier is never below 1.3x. It grows above that only once the log exceeds
-		// 2.6, so log 4 still gives 1.3.
+		// 2.6, so log 4 gives 2.
 		battleStatus.heroCriRate = Mathf.Max(num / 2f, 1.3f);
 		battleStatus.enemyCriRate = Mathf.Max(num2 / 2f, 1.3f);
 	}

@@ -21,6 +21,9 @@ public class MugenMoveFloor : MonoBehaviour
             SavableSingleton<SaveData>.Instance.mugenBossGekihaBoolInt = 0;
             SavableSingleton<SaveData>.Instance.Save();
 
+            // The next floor starts at its start point, not where the last battle began.
+            SavableSingleton<SaveData>.Instance.heroSaveData.heroPosX = 0;
+            SavableSingleton<SaveData>.Instance.heroSaveData.heroPosY = 0;
             CommonCanvas.s_CommonCanvas.SetSceneData(nextFloorName);
             GameMaster.s_StartPointNumber = nextFloorPointNum;
             SceneManager.LoadScene(nextFloorName);
