@@ -47,10 +47,8 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop, mute;
-        public float volume = 1f;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
         public void PlayOneShot(AudioClip c) { }
     }
 
@@ -60,7 +58,5 @@ namespace UnityEngine
         public readonly System.Collections.Generic.Dictionary<string, object> parameters = new System.Collections.Generic.Dictionary<string, object>();
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public void SetTrigger(string name) { parameters[name] = true; }
-        public void SetInteger(string name, int value) { parameters[name] = value; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
     }
 }

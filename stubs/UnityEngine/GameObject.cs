@@ -86,8 +86,6 @@ namespace UnityEngine
             get { return parentValue == null ? localPosition : parentValue.position + localPosition; }
             set { localPosition = parentValue == null ? value : value - parentValue.position; }
         }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int i) { return children[i]; }
 
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)

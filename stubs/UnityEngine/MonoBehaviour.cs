@@ -36,8 +36,6 @@ namespace UnityEngine
         {
             Engine.invokes.Add(new Engine.Pending { target = this, method = methodName, due = Engine.time + time });
         }
-
-        public void CancelInvoke() { Engine.invokes.RemoveAll(p => p.target == (object)this); }
     }
 
     public class Coroutine
