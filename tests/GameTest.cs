@@ -46,13 +46,22 @@ public abstract class GameTest : IDisposable
     /// <summary>From the title into the first floor.</summary>
     protected string Enter() { return Play("click StartButton", "wait 0.5"); }
 
-    /// <summary>Walks back and forth until the battle limit runs out and the battle panel opens.</summary>
-    protected string WalkToBattle()
+    /// <summary>Changes the save as a kept save would hold it, then starts the program anew into the floor.</summary>
+    protected string Restart(Action<SaveData> change, int seed = 1)
+    {
+        change(Save);
+        Save.Save();
+        Launch(seed);
+        return Enter();
+    }
+
+    /// <summary>Walks back and forth around x, -1 until the battle limit runs out and the battle panel opens.</summary>
+    protected string WalkToBattle(int x = 0)
     {
         var sb = new StringBuilder();
-        for (int i = 0; i < 40 && !CommonCanvas.s_CommonCanvas.battlePanel.gameObject.activeSelf; i++) sb.Append(Play(i % 2 == 0 ? "tap -2 -1" : "tap 2 -1", "wait 1"));
-        sb.Append(Play("wait 1"));
-        return sb.ToString();
+        for (int i = 0; i < 40 && !CommonCanvas.s_CommonCanvas.battlePanel.gameObject.activeSelf; i++)
+            sb.Append(Play("tap " + (x + (i % 2 == 0 ? -2 : 2)) + " -1", "wait 1"));
+        return sb.Append(Play("wait 1")).ToString();
     }
 
     protected static SaveData Save { get { return SavableSingleton<SaveData>.Instance; } }

@@ -250,10 +250,7 @@ public class HeavenTests : GameTest
 
     string Restart(string stage)
     {
-        Save.heroSaveData.nowStageName = stage;
-        Save.Save();
-        Launch(1);
-        return Enter();
+        return Restart(s => s.heroSaveData.nowStageName = stage);
     }
 
     static List<NCMBObject> Records(string className)

@@ -6,24 +6,6 @@ using Xunit;
 
 public class MapAndBattleTests : GameTest
 {
-    /// <summary>Changes the save as a kept save would hold it, then starts the program anew into the floor.</summary>
-    void Restart(Action<SaveData> change, int seed = 1)
-    {
-        change(Save);
-        Save.Save();
-        Launch(seed);
-        Enter();
-    }
-
-    /// <summary>Walks back and forth around X, -1 until the battle panel opens.</summary>
-    string WalkToBattleAt(int x)
-    {
-        var sb = new StringBuilder();
-        for (int i = 0; i < 40 && !CommonCanvas.s_CommonCanvas.battlePanel.gameObject.activeSelf; i++)
-            sb.Append(Play("tap " + (x + (i % 2 == 0 ? -2 : 2)) + " -1", "wait 1"));
-        return sb.Append(Play("wait 1")).ToString();
-    }
-
     /// <summary>Starts the fight and waits until it is won or lost.</summary>
     string Fight()
     {
@@ -56,7 +38,7 @@ public class MapAndBattleTests : GameTest
         Assert.Contains("<dangerPanel>", shown);
         Assert.Equal((30, 1, 2), (Save.nowEnemyLevel, Save.minSelectEnemyNum, Save.maxSelectEnemyNum));
         Assert.Contains("- <dangerPanel>", Play("click DangerCloseButton"));
-        shown = WalkToBattleAt(12);
+        shown = WalkToBattle(12);
         Assert.Contains("Lv.30的敌人出现了", shown);
         Assert.Contains("gekirareText: 超稀有！！！", shown);
         Assert.Contains("hpText: HP 300/300", shown);
@@ -186,7 +168,7 @@ public class MapAndBattleTests : GameTest
     {
         // Attack 8 against the bat's defence 114: 8 - (int)6.4 = 2. Luck 9999: 17% criticals of 2 x log 4 / 2 = 4.
         Restart(s => { s.heroSaveData.heroPosX = 12; s.heroSaveData.pointList = new[] { 1000, 0, 1000, 0, 9998 }; });
-        Assert.Contains("hpText: HP 390/390", WalkToBattleAt(12));
+        Assert.Contains("hpText: HP 390/390", WalkToBattle(12));
         var hits = new List<long>();
         Play("click battleStartButton");
         for (int i = 0; i < 200; i++)
@@ -203,12 +185,12 @@ public class MapAndBattleTests : GameTest
     public void FleeingCostsATenthOfTheGoldLosingTwoDaysAndRevivingACrystalGivesThemBack()
     {
         Restart(s => { s.heroSaveData.heroPosX = 12; s.moneyData.gold = 1005; s.moneyData.crystal = 3; });
-        Assert.Contains("nigeruCostText: x 100", WalkToBattleAt(12));
+        Assert.Contains("nigeruCostText: x 100", WalkToBattle(12));
         string shown = Play("click battleStartButton", "click nigeruButton", "wait 2.1");
         Assert.Contains("100G的金钱换来了敌人的原谅。", shown);
         Assert.Contains("goldText: 905G", shown);
         Assert.Contains("- <battlePanel>", shown);
-        Assert.Contains("nigeruCostText: x 90", WalkToBattleAt(12));
+        Assert.Contains("nigeruCostText: x 90", WalkToBattle(12));
         // 10 days, two battles, two for the defeat.
         Assert.Contains("战斗失败。 / 剩余寿命<color=red>6</color>日。", Fight());
         shown = Play("click HukkatuButton");
@@ -244,7 +226,7 @@ public class MapAndBattleTests : GameTest
         Assert.Contains("剩余寿命<color=red>0</color>日", Fight());
         Assert.Contains("<gameEndPanel>", Play("click WinCloseButton"));
         Restart(s => { s.heroSaveData.endCount = 3; s.heroSaveData.heroPosX = 12; });
-        WalkToBattleAt(12);
+        WalkToBattle(12);
         Assert.Contains("战斗失败。 / 剩余寿命<color=red>0</color>日。", Fight());
         Assert.Equal("Tengoku", Save.heroSaveData.nowStageName);
         string shown = Play("click LoseCloseButton");

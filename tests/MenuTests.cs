@@ -5,15 +5,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-    /// <summary>Changes the save as a kept save would hold it, then starts the program anew into the first floor.</summary>
-    void Restart(Action<SaveData> change)
-    {
-        change(Save);
-        Save.Save();
-        Launch(1);
-        Enter();
-    }
-
     static (ItemSaveData[] save, List<SoubiMaster> master)[] Items()
     {
         var c = CommonCanvas.s_CommonCanvas;
