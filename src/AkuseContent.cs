@@ -151,7 +151,7 @@ public class AkuseContent : MonoBehaviour
 	/// Records this row as the slot's equipped item and saves; the static list lets the next choice
 	/// clear this highlight.
 	/// </summary>
-	private void UsingAkuse()
+	public void UsingAkuse()
 	{
 		thisImage.color = new Color32(0, 255, 65, 255);
 		thisButton.interactable = false;

@@ -47,15 +47,15 @@ public class AkusePanel : PanelParent
 			var obj = go.GetComponent<AkuseContent>();
 			obj.SetAkuseContent(i);
 
-			// Rows equipped in this slot are pressed so the highlight and static entry are
-			// restored; rows worn in other slots are locked.
+			// Rows equipped in this slot get back their highlight and static entry; rows worn in
+			// other slots are locked.
 			for (int j = 0; j < SavableSingleton<SaveData>.Instance.heroSaveData.setAkuseNumberList.Length; j++)
 			{
 				if (i == SavableSingleton<SaveData>.Instance.heroSaveData.setAkuseNumberList[j])
 				{
 					if (j == akuseBoxNumber)
 					{
-						obj.PressSelfAkuse();
+						obj.UsingAkuse();
 					}
 					else
 					{

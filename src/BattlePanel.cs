@@ -452,7 +452,7 @@ public class BattlePanel : PanelParent
 		SavableSingleton<SaveData>.Instance.moneyData.crystal--;
 		if (s_isTaisen)
 		{
-			SoundManager.Instance.PlayBGM(9);
+			SoundManager.Instance.PlayBGM(10);
 		}
 		else
 		{

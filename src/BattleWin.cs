@@ -81,6 +81,7 @@ public class BattleWin : MonoBehaviour
 			}
 			SavableSingleton<SaveData>.Instance.Save();
 			getObject.SetActive(true);
+			getSunatokei.gameObject.SetActive(false);
 		}
 		else
 		{

@@ -79,11 +79,13 @@ public class ChangeLine : MonoBehaviour
             
             // gekiRare is 0..99 and compared with <=, so an effect of 0 still hits on a roll of 0.
             float gekiRare = Random.Range(0, 100);
-            // isGekirare is never set false in the rare branch, so a true from an earlier LineInit
-            // can carry over.
             if (gekiRare <= rareEnemyEff)
             {
                 isGekirare = true;
+            }
+            else
+            {
+                isGekirare = false;
             }
         }
         else

@@ -9,6 +9,8 @@ public class EnemyHeroPanel : PanelParent
     public Text goldText;
 
     private int count;
+    // The scene's height, kept from the first open so fewer rows bring it back.
+    private float defaultHeight = -1f;
 
     public override void Init()
     {
@@ -46,12 +48,13 @@ public class EnemyHeroPanel : PanelParent
     {
 
         Vector2 prevSize = contentParent.GetComponent<RectTransform>().sizeDelta;
+        if (defaultHeight < 0f) defaultHeight = prevSize.y;
 
         // Six rows fit the default height. Beyond that each row takes 92 plus a 40 margin, for
         // example 10 rows gives 960.
         if (count <= 6)
         {
-            contentParent.GetComponent<RectTransform>().sizeDelta = new Vector2(prevSize.x, prevSize.y);
+            contentParent.GetComponent<RectTransform>().sizeDelta = new Vector2(prevSize.x, defaultHeight);
         }
         else
         {

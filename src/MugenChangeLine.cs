@@ -72,6 +72,10 @@ public class MugenChangeLine : MonoBehaviour
             {
                 isGekirare = true;
             }
+            else
+            {
+                isGekirare = false;
+            }
         }
         else
         {

@@ -74,13 +74,11 @@ public class Pet : BattleCharacter
 		if (num2 <= CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.heroCritical)
 		{
 			isCri = true;
-			// The cast to int truncates the result into the int range before widening it back to
-			// long.
-			num = (int)((float)num * CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.heroCriRate);
+			num = (long)((float)num * CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.heroCriRate);
 		}
 		// Each hit varies randomly between the base value and 20% more. A float Range excludes
 		// nothing, so values from 100 to 120 are possible.
-		num = (int)UnityEngine.Random.Range((float)num, (float)num * 1.2f);
+		num = (long)UnityEngine.Random.Range((float)num, (float)num * 1.2f);
 		CommonCanvas.s_CommonCanvas.battlePanel.bEnemy.Damage(isCri, num);
 	}
 

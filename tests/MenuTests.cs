@@ -132,6 +132,14 @@ public class MenuTests : GameTest
         shown = Play("wait 0.4");
         Assert.NotEqual(before, enemy.hpText.text);
         Assert.Contains("+ hpText: " + enemy.hpText.text, shown);
+
+        // The phoenix (80%, every 1.0 s) strikes before the hero with a +50000 holy sword, whose attack tops the int range.
+        Restart(s => { s.heroSaveData.petNumber = 2; s.heroSaveData.buki_number = 5; s.bukiSaveDataList[5].plusAmount = 50000; });
+        WalkToBattle();
+        shown = Play("click battleStartButton", "wait 1.05");
+        long petAtk = CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.petAtk;
+        Assert.True(petAtk > int.MaxValue);
+        Assert.True(long.Parse(System.Text.RegularExpressions.Regex.Match(shown, @"\+ text: (\d+)").Groups[1].Value) >= petAtk);
     }
 
     [Fact]
