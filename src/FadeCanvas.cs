@@ -22,17 +22,17 @@ public class FadeCanvas : MonoBehaviour
         StartFade(null);
     }
 
-    public void FadeTaisenBattle(TourokuHeroData d)
+    public void FadeTaisenBattle(TourokuHeroData opponent)
     {
-        StartFade(d);
+        StartFade(opponent);
     }
 
     /// <summary>
     /// Marks a panel open at once, so the walk stops and no second fade starts.
     /// </summary>
-    private void StartFade(TourokuHeroData d)
+    private void StartFade(TourokuHeroData opponent)
     {
-        taisenData = d;
+        taisenData = opponent;
         CommonCanvas.isSomeThingPanelOpen = true;
         fadeImage.SetActive(true);
         Invoke("EndFade", 0.5f);

@@ -86,7 +86,7 @@ public class TextPanel : PanelParent
         {
             // A null list means either no dialogue was given or the closing message is already
             // showing, since ShowMsgText clears both.
-            int a = gotMsgList.Length;
+            int lineCount = gotMsgList.Length;
         }
         catch (System.NullReferenceException)
         {

@@ -14,9 +14,9 @@ public class TutorialPanel : PanelParent
     /// Every call grants 10 crystals and saves. The one-time guard lives in TutorialLine's saved
     /// flag.
     /// </summary>
-    public void TutorialInit(int num , string disc)
+    public void TutorialInit(int tutorialNum , string disc)
     {
-        string[] tutoTitle = new string[] { "教学" + num, "Tutorial" + num, "教程" + num, "튜토리얼" + num };
+        string[] tutoTitle = new string[] { "教学" + tutorialNum, "Tutorial" + tutorialNum, "教程" + tutorialNum, "튜토리얼" + tutorialNum };
         titleText.text = LocalizeTextBox.SetLanguage(tutoTitle);
         discText.text = disc;
         SavableSingleton<SaveData>.Instance.moneyData.crystal += 10;
