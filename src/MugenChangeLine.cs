@@ -122,9 +122,8 @@ public class MugenChangeLine : MonoBehaviour
         // Every enemy in the master table can appear, from index 0 to Count-1.
         SavableSingleton<SaveData>.Instance.maxSelectEnemyNum = CommonCanvas.s_CommonCanvas.enemyMasterTable.All.Count-1;
         ChangeLine.s_soubiSyurui = soubiSyurui;
-        int gatya = 1;
         // The drop item is chosen fresh on each entry, not fixed per zone.
-        gatya = MugenGameMaster.s_mugenGameMaster.SelectMugenGatya(soubiSyurui);
+        int gatya = MugenGameMaster.s_mugenGameMaster.SelectMugenGatya(soubiSyurui);
         ChangeLine.s_soubiNum = gatya;
 
         ChangeLine.s_dropRate = dropRate;
