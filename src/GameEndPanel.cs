@@ -21,7 +21,7 @@ public class GameEndPanel : PanelParent
 
 	public void PressTengokuButton()
 	{
-		SoundManager.Instance.PlaySE(0);
+		SoundManager.Instance.PlaySE((int)SoundObject.SeName.label1);
 		// BattlePanel.Win already raised maxLevel, so equal means this round is the best.
 		if (Hero.s_hero.status.level >= SavableSingleton<SaveData>.Instance.playerSaveData.maxLevel)
 		{

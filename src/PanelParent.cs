@@ -7,14 +7,14 @@ public class PanelParent : MonoBehaviour
 {
     public virtual void Init()
     {
-        SoundManager.Instance.PlaySE(0);
+        SoundManager.Instance.PlaySE((int)SoundObject.SeName.label1);
         gameObject.SetActive(true);
         CommonCanvas.isSomeThingPanelOpen = true;
     }
 
     public virtual void SelfClose()
     {
-        SoundManager.Instance.PlaySE(1);
+        SoundManager.Instance.PlaySE((int)SoundObject.SeName.cancel9);
         gameObject.SetActive(false);
     }
 }

@@ -141,7 +141,7 @@ public class TengokuCanvas : MonoBehaviour
 
     public void OpenReStartPanel()
     {
-        SoundManager.Instance.PlaySE(0);
+        SoundManager.Instance.PlaySE((int)SoundObject.SeName.label1);
         CommonCanvas.isSomeThingPanelOpen = true;
         restartPanel.SetActive(true);
     }
@@ -165,7 +165,7 @@ public class TengokuCanvas : MonoBehaviour
             SavableSingleton<SaveData>.Instance.playerSaveData.revireBoolInt = 1;
             SavableSingleton<SaveData>.Instance.Save();
 
-            SoundManager.Instance.PlaySE(0);
+            SoundManager.Instance.PlaySE((int)SoundObject.SeName.label1);
             reviewPanel.gameObject.SetActive(true);
             CommonCanvas.isSomeThingPanelOpen = true;
         }
@@ -177,7 +177,7 @@ public class TengokuCanvas : MonoBehaviour
 
     public void CloseReviewPanel()
     {
-        SoundManager.Instance.PlaySE(1);
+        SoundManager.Instance.PlaySE((int)SoundObject.SeName.cancel9);
         reviewPanel.gameObject.SetActive(false);
         CommonCanvas.isSomeThingPanelOpen = false;
     }
@@ -185,7 +185,7 @@ public class TengokuCanvas : MonoBehaviour
     //やったよボタン
     public void Review()
     {
-        SoundManager.Instance.PlaySE(0);
+        SoundManager.Instance.PlaySE((int)SoundObject.SeName.label1);
 
         string url = string.Empty;
 
