@@ -26,7 +26,7 @@ public class EnemyHeroPanel : PanelParent
             EnemyHeroContent ehc = Instantiate(content);
             ehc.transform.SetParent(contentParent);
             // SetParent keeps the world scale, so the scale is reset to 1.
-            ehc.transform.localScale = new Vector3(1, 1, 1);
+            ehc.transform.localScale = Vector3.one;
             ehc.Init(i);
         }
 
@@ -64,9 +64,9 @@ public class EnemyHeroPanel : PanelParent
 
     void ChildDestroy()
     {
-        foreach (Transform n in contentParent.transform)
+        foreach (Transform child in contentParent.transform)
         {
-            Destroy(n.gameObject);
+            Destroy(child.gameObject);
         }
     }
 }

@@ -18,15 +18,15 @@ public class RankingPanel : PanelParent
             {
                 RankingContent rc = Instantiate(rankingContent);
                 rc.transform.SetParent(contentBG);
-                rc.transform.localPosition = new Vector3(0, 0, 0);
-                rc.transform.localScale = new Vector3(1, 1, 1);
+                rc.transform.localPosition = Vector3.zero;
+                rc.transform.localScale = Vector3.one;
                 rc.Init(i,MbaasManager.s_rankingList[i]);
             }
 
-            Vector2 cd = contentBG.GetComponent<RectTransform>().sizeDelta;
+            Vector2 prevSize = contentBG.GetComponent<RectTransform>().sizeDelta;
             // Each row is given 53 units plus 20 of padding. For example, 10 rows give a content
             // height of 550.
-            contentBG.GetComponent<RectTransform>().sizeDelta = new Vector2(cd.x, 53 * MbaasManager.s_rankingList.Count + 20);
+            contentBG.GetComponent<RectTransform>().sizeDelta = new Vector2(prevSize.x, 53 * MbaasManager.s_rankingList.Count + 20);
 
             isShowRanking = true;
         }
@@ -40,9 +40,9 @@ public class RankingPanel : PanelParent
     public override void Init()
     {
         isShowRanking = false;
-        foreach (Transform n in contentBG.transform)
+        foreach (Transform child in contentBG.transform)
         {
-            Destroy(n.gameObject);
+            Destroy(child.gameObject);
         }
 
         // Marks a panel as open; SelfClose clears the flag again.
