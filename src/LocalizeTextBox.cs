@@ -15,7 +15,6 @@ public class LocalizeTextBox : MonoBehaviour {
 	}
 
 	public static string SetLanguage(string[] sList){
-		string txt = sList[0];
-		return txt;
+		return sList[0];
 	}
 }

@@ -187,9 +187,7 @@ public class TengokuCanvas : MonoBehaviour
     {
         SoundManager.Instance.PlaySE((int)SoundObject.SeName.label1);
 
-        string url = string.Empty;
-
-        url = "https://play.google.com/store/apps/details?id=com.example.heavenquest";
+        string url = "https://play.google.com/store/apps/details?id=com.example.heavenquest";
 
 
         Application.OpenURL(url);

@@ -20,12 +20,9 @@ namespace Welletec.Singleton
         public static T CreateSingletonMono<T>()
             where T : MonoBehaviour, ISingleton
         {
-            T instance = default(T);
-            
-           
             // A matching object already in the loaded scene is reused, and OnSingletonInit is only
             // called for a newly created one.
-            instance = UnityEngine.Object.FindObjectOfType(typeof(T)) as T;
+            T instance = UnityEngine.Object.FindObjectOfType(typeof(T)) as T;
             if (instance == null)
             {
                 GameObject obj = new GameObject("[Singleton] " + typeof(T).Name);
@@ -45,7 +42,6 @@ namespace Welletec.Singleton
         public static T CreateSingleton<T>()
             where T : class, ISingleton
         {
-            T instance = default(T);
             ConstructorInfo[] ctors = typeof(T).GetConstructors();
             // GetConstructors returns only public constructors, so T needs a public parameterless
             // one; nothing is cached here, and each call builds a new instance.
@@ -55,7 +51,7 @@ namespace Welletec.Singleton
                 throw new Exception("Non-public ctor() not found! in " + typeof(T));
             }
 
-            instance = ctor.Invoke(null) as T;
+            T instance = ctor.Invoke(null) as T;
             instance.OnSingletonInit();
 
             return instance;
