@@ -43,8 +43,8 @@ public class MbaasManager {
 					tourokuHeroData.bukiPlusAmount = System.Convert.ToInt32 (obj["BukiPlusAmount"]);
 					tourokuHeroData.bouguPlusAmount = System.Convert.ToInt32 (obj["BouguPlusAmount"]);
 					tourokuHeroData.girlNumber = System.Convert.ToInt32 (obj["GirlNumber"]);
-					int moneys = 9999 * ((SavableSingleton<SaveData>.Instance.playerSaveData.maxLevel + 1) / 500);
-					tourokuHeroData.gold = Mathf.Min (System.Convert.ToInt32 (obj["Gold"]), moneys);
+					int goldCap = 9999 * ((SavableSingleton<SaveData>.Instance.playerSaveData.maxLevel + 1) / 500);
+					tourokuHeroData.gold = Mathf.Min (System.Convert.ToInt32 (obj["Gold"]), goldCap);
 					tourokuHeroData = DataCheck (tourokuHeroData );
 					dList.Add(tourokuHeroData);
 				} catch(System.OverflowException){
