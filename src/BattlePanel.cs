@@ -150,55 +150,51 @@ public class BattlePanel : PanelParent
 
 	private string MakeResultWinText(int beforeLevel)
 	{
-		string expText = string.Empty;
 		string levelText = string.Empty;
-		string moneyText = string.Empty;
 		string leftCountText = string.Empty;
 		if (!s_isTaisen)
 		{
 			// This is the number of levels gained, which can be 0 when the experience did not
 			// reach the next level.
-			int num = Hero.s_hero.status.level - beforeLevel;
+			int gainedLevels = Hero.s_hero.status.level - beforeLevel;
 			string[] spellTextChange = new string[4]
 			{
-				"\n经验值" + bEnemy.expAmount + "入手了，<color=orange>" + num + "Lv</color>提升了！！",
-				"\nExp +" + bEnemy.expAmount + " <color=orange>" + num + "Lv</color>UP!!",
-				"\nExp +" + bEnemy.expAmount + " <color=orange>" + num + "Lv</color>UP!!",
-				"\nExp +" + bEnemy.expAmount + " <color=orange>" + num + "Lv</color>UP!!"
+				"\n经验值" + bEnemy.expAmount + "入手了，<color=orange>" + gainedLevels + "Lv</color>提升了！！",
+				"\nExp +" + bEnemy.expAmount + " <color=orange>" + gainedLevels + "Lv</color>UP!!",
+				"\nExp +" + bEnemy.expAmount + " <color=orange>" + gainedLevels + "Lv</color>UP!!",
+				"\nExp +" + bEnemy.expAmount + " <color=orange>" + gainedLevels + "Lv</color>UP!!"
 			};
 			levelText = LocalizeTextBox.SetLanguage(spellTextChange);
-			int num2 = CommonCanvas.s_CommonCanvas.CalcEndCount();
+			int leftDays = CommonCanvas.s_CommonCanvas.CalcEndCount();
 			string[] spellTextChange2 = new string[4]
 			{
-				"\n剩余寿命<color=red>" + num2 + "</color>日。",
-				"\n Remaining life expectancy<color=red>" + num2 + "</color> Day.",
-				"\n 剩余寿命<color=red>" + num2 + "</color> 日期",
-				"\n 남은 수명<color=red>" + num2 + "</color> 날짜"
+				"\n剩余寿命<color=red>" + leftDays + "</color>日。",
+				"\n Remaining life expectancy<color=red>" + leftDays + "</color> Day.",
+				"\n 剩余寿命<color=red>" + leftDays + "</color> 日期",
+				"\n 남은 수명<color=red>" + leftDays + "</color> 날짜"
 			};
 			leftCountText = LocalizeTextBox.SetLanguage(spellTextChange2);
 		}
 		// Only the experience and life lines go through localization; the heading and gold line
 		// stay in one language.
-		expText = "战斗<color=orange>获胜</color>。";
-		moneyText = "\n金钱<color=orange>" + bEnemy.goldAmount + "</color>入手了！！";
+		string expText = "战斗<color=orange>获胜</color>。";
+		string moneyText = "\n金钱<color=orange>" + bEnemy.goldAmount + "</color>入手了！！";
 		return expText + levelText + moneyText + leftCountText;
 	}
 
 	private string MakeResultLoseText()
 	{
-		string loseText = string.Empty;
-		string leftCountText = string.Empty;
 		string[] spellTextChange = new string[4] { "战斗失败。", "Lose...", "败", "패배" };
-		loseText = LocalizeTextBox.SetLanguage(spellTextChange);
-		int num = CommonCanvas.s_CommonCanvas.CalcEndCount();
+		string loseText = LocalizeTextBox.SetLanguage(spellTextChange);
+		int leftDays = CommonCanvas.s_CommonCanvas.CalcEndCount();
 		string[] spellTextChange2 = new string[4]
 		{
-			"\n剩余寿命<color=red>" + num + "</color>日。",
-			"\n Remaining life expectancy<color=red>" + num + "</color> Day.",
-			"\n 剩余寿命<color=red>" + num + "</color> 日期",
-			"\n 남은 수명<color=red>" + num + "</color> 날짜"
+			"\n剩余寿命<color=red>" + leftDays + "</color>日。",
+			"\n Remaining life expectancy<color=red>" + leftDays + "</color> Day.",
+			"\n 剩余寿命<color=red>" + leftDays + "</color> 日期",
+			"\n 남은 수명<color=red>" + leftDays + "</color> 날짜"
 		};
-		leftCountText = LocalizeTextBox.SetLanguage(spellTextChange2);
+		string leftCountText = LocalizeTextBox.SetLanguage(spellTextChange2);
 		return loseText + leftCountText;
 	}
 
@@ -207,23 +203,23 @@ public class BattlePanel : PanelParent
 		battleStatus = new BattleStatus();
 		// Defense can cancel at most 80% of attack, so damage never drops below 20% of the
 		// attacker's value. Example: attack 100 against defense 500 gives 100 - min(80, 500) = 20.
-		battleStatus.heroAtk = bHero.status.statusList[1] - (int)Mathf.Min(bHero.status.statusList[1] * 0.8f, (float)bEnemy.status.statusList[2]);
-		battleStatus.enemyAtk = bEnemy.status.statusList[1] - (int)Mathf.Min(bEnemy.status.statusList[1] * 0.8f, (float)bHero.status.statusList[2]);
+		battleStatus.heroAtk = bHero.status.statusList[1] - (int)Mathf.Min(bHero.status.statusList[1] * 0.8f, bEnemy.status.statusList[2]);
+		battleStatus.enemyAtk = bEnemy.status.statusList[1] - (int)Mathf.Min(bEnemy.status.statusList[1] * 0.8f, bHero.status.statusList[2]);
 		// Pet damage is a percentage of the hero's post-defense attack. The integer division
 		// truncates, so 33 attack at rate 50 gives 16.
 		battleStatus.petAtk = battleStatus.heroAtk * pet.atkRate / 100L;
 		// Adding 1 keeps Log10 at 0 when the stat is 0 instead of going to negative infinity.
 		// Example: stat 9999 gives log 4.
-		float num = Mathf.Log10((float)(bHero.status.statusList[4] + 1L));
-		float num2 = Mathf.Log10((float)(bEnemy.status.statusList[4] + 1L));
+		float heroLuckLog = Mathf.Log10(bHero.status.statusList[4] + 1L);
+		float enemyLuckLog = Mathf.Log10(bEnemy.status.statusList[4] + 1L);
 		// Crit chance is a percent from 1 up to a cap of 50. Log 4 gives 4 * 4 + 1 = 17%, and the
 		// cap is reached only once the log hits 12.25.
-		battleStatus.heroCritical = Mathf.Min(num * 4f + 1f, 50f);
-		battleStatus.enemyCritical = Mathf.Min(num2 * 4f + 1f, 50f);
+		battleStatus.heroCritical = Mathf.Min(heroLuckLog * 4f + 1f, 50f);
+		battleStatus.enemyCritical = Mathf.Min(enemyLuckLog * 4f + 1f, 50f);
 		// The crit multiplier is never below 1.3x. It grows above that only once the log exceeds
 		// 2.6, so log 4 gives 2.
-		battleStatus.heroCriRate = Mathf.Max(num / 2f, 1.3f);
-		battleStatus.enemyCriRate = Mathf.Max(num2 / 2f, 1.3f);
+		battleStatus.heroCriRate = Mathf.Max(heroLuckLog / 2f, 1.3f);
+		battleStatus.enemyCriRate = Mathf.Max(enemyLuckLog / 2f, 1.3f);
 	}
 
 	public void ShowDamageText(Vector3 pos, string amountString)
@@ -232,7 +228,7 @@ public class BattlePanel : PanelParent
 		instance.GetComponent<DamageTextObject>().SetText(amountString);
 		instance.transform.SetParent(textPool.transform);
 		instance.transform.position = pos;
-		instance.transform.localScale = new Vector3(1f, 1f, 1f);
+		instance.transform.localScale = Vector3.one;
 	}
 
 	public void ShowCriDamageText(Vector3 pos, string amountString)
@@ -241,7 +237,7 @@ public class BattlePanel : PanelParent
 		instance.GetComponent<DamageTextObject>().SetText(amountString);
 		instance.transform.SetParent(criTextPool.transform);
 		instance.transform.position = pos;
-		instance.transform.localScale = new Vector3(1f, 1f, 1f);
+		instance.transform.localScale = Vector3.one;
 	}
 
 	public void ShowHitEffect(Vector2 pos)
@@ -249,7 +245,7 @@ public class BattlePanel : PanelParent
 		GameObject instance = hitEffectPool.GetInstance();
 		instance.transform.SetParent(hitEffectPool.transform);
 		instance.transform.position = pos;
-		instance.transform.localScale = new Vector3(1f, 1f, 1f);
+		instance.transform.localScale = Vector3.one;
 	}
 
 	public override void Init()
@@ -266,11 +262,11 @@ public class BattlePanel : PanelParent
 		if (!isBossBool)
 		{
 			SoundManager.Instance.PlayBGM(9);
-			int num = 0;
+			int enemyNumber = 0;
 			// A forced extra-rare encounter takes priority over the random rare roll.
 			if (s_gekirareBool)
 			{
-				num = s_gekirareEnemyNumber;
+				enemyNumber = s_gekirareEnemyNumber;
 				gekirareText.text = "超稀有！！！";
 				string[] spellTextChange = new string[4] { "超稀有！！！", "ExRare!", "ExRare!", "ExRare!" };
 				gekirareText.text = LocalizeTextBox.SetLanguage(spellTextChange);
@@ -280,22 +276,22 @@ public class BattlePanel : PanelParent
 			{
 				// The integer Range gives 0 to 99, so s_mapRareRate acts as a percent chance. A
 				// rate of 0 never triggers and 100 always does.
-				float num2 = UnityEngine.Random.Range(0, 100);
-				if (num2 < (float)LineCanvas.s_mapRareRate)
+				float rareRoll = UnityEngine.Random.Range(0, 100);
+				if (rareRoll < LineCanvas.s_mapRareRate)
 				{
 					gekirareText.gameObject.SetActive(true);
 					string[] spellTextChange2 = new string[4] { "有些稀有！", "Rare!", "Rare!", "Rare!" };
 					gekirareText.text = LocalizeTextBox.SetLanguage(spellTextChange2);
-					num = LineCanvas.s_mapRareNunber;
+					enemyNumber = LineCanvas.s_mapRareNunber;
 				}
 				else
 				{
 					gekirareText.gameObject.SetActive(false);
 					// The max is +1 because the integer Random.Range excludes its upper bound.
-					num = UnityEngine.Random.Range(SavableSingleton<SaveData>.Instance.minSelectEnemyNum, SavableSingleton<SaveData>.Instance.maxSelectEnemyNum + 1);
+					enemyNumber = UnityEngine.Random.Range(SavableSingleton<SaveData>.Instance.minSelectEnemyNum, SavableSingleton<SaveData>.Instance.maxSelectEnemyNum + 1);
 				}
 			}
-			bEnemy.EnemyInit(num, SavableSingleton<SaveData>.Instance.nowEnemyLevel);
+			bEnemy.EnemyInit(enemyNumber, SavableSingleton<SaveData>.Instance.nowEnemyLevel);
 			battleText.SetText("Lv." + SavableSingleton<SaveData>.Instance.nowEnemyLevel + "的敌人出现了！！\n点击屏幕开始战斗。");
 		}
 		else
@@ -341,7 +337,7 @@ public class BattlePanel : PanelParent
 		}
 		SavableSingleton<SaveData>.Instance.heroSaveData.battleLimit = 100f;
 		SavableSingleton<SaveData>.Instance.Save();
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		CommonCanvas.isSomeThingPanelOpen = true;
 	}
 
@@ -385,7 +381,7 @@ public class BattlePanel : PanelParent
 		// This flag is set only here; nothing in this class resets it.
 		SavableSingleton<SaveData>.Instance.taisenBoolInt = 1;
 		SavableSingleton<SaveData>.Instance.Save();
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		CommonCanvas.isSomeThingPanelOpen = true;
 	}
 
@@ -409,12 +405,12 @@ public class BattlePanel : PanelParent
 		}
 		Header.s_header.SetMoneyText();
 		Hero.s_hero.touchPoint.DefaultNextPoint();
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	public void Nigeru()
 	{
-		SoundManager.Instance.PlaySE(2);
+		SoundManager.Instance.PlaySE((int)SoundObject.SeName.decision2);
 		if (s_isTaisen)
 		{
 			battleText.SetText("放弃对战！！");
