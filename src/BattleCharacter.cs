@@ -59,9 +59,9 @@ public class BattleCharacter : MonoBehaviour
 		isCri = UnityEngine.Random.Range(0f, 100f) <= critical;
 		if (isCri)
 		{
-			atk = (long)((float)atk * criRate);
+			atk = (long)(atk * criRate);
 		}
-		return (long)UnityEngine.Random.Range((float)atk, (float)atk * 1.2f);
+		return (long)UnityEngine.Random.Range(atk, atk * 1.2f);
 	}
 
 	/// <summary>
@@ -73,13 +73,13 @@ public class BattleCharacter : MonoBehaviour
 		status.nowHp = System.Math.Max(0L, status.nowHp - amount);
 		if (isCri)
 		{
-			battlePanel.ShowCriDamageText(base.transform.position, amount.ToString());
+			battlePanel.ShowCriDamageText(transform.position, amount.ToString());
 		}
 		else
 		{
-			battlePanel.ShowDamageText(base.transform.position, amount.ToString());
+			battlePanel.ShowDamageText(transform.position, amount.ToString());
 		}
-		battlePanel.ShowHitEffect(base.transform.position);
+		battlePanel.ShowHitEffect(transform.position);
 		SoundManager.Instance.PlaySE(isCri ? 6 : 5);
 		ShowHp(status, hpText);
 		return status.nowHp <= 0 && battlePanel.isBattling;

@@ -15,10 +15,10 @@ public class BattleEnemy : BattleCharacter
 	public int dropSyurui;
 	public int dropNumber;
 
-	public void EnemyInit(int num, int level)
+	public void EnemyInit(int enemyNumber, int level)
 	{
 		Init();
-		EnemyMaster enemyMaster = CommonCanvas.s_CommonCanvas.enemyMasterTable.All[num];
+		EnemyMaster enemyMaster = CommonCanvas.s_CommonCanvas.enemyMasterTable.All[enemyNumber];
 		status.EnemyStatusInit(level, enemyMaster.StatusType);
 		enemyImage.sprite = Resources.Load<Sprite>("teki/" + enemyMaster.ImageString);
 		SetReward(level, 1);
@@ -37,7 +37,7 @@ public class BattleEnemy : BattleCharacter
 		status.EnemyStatusInit(level, bossMaster.StatusType);
 		for (int i = 0; i < status.statusList.Length; i++)
 		{
-			status.statusList[i] = (long)((float)status.statusList[i] * rate);
+			status.statusList[i] = (long)(status.statusList[i] * rate);
 		}
 		status.nowHp = status.statusList[0];
 		enemyImage.sprite = Resources.Load<Sprite>("teki/" + bossMaster.ImageString);
@@ -79,8 +79,8 @@ public class BattleEnemy : BattleCharacter
 	{
 		base.Atk();
 		bool isCri;
-		long num = HitAmount(battlePanel.battleStatus.enemyAtk, battlePanel.battleStatus.enemyCritical, battlePanel.battleStatus.enemyCriRate, out isCri);
-		battlePanel.bHero.Damage(isCri, num);
+		long damage = HitAmount(battlePanel.battleStatus.enemyAtk, battlePanel.battleStatus.enemyCritical, battlePanel.battleStatus.enemyCriRate, out isCri);
+		battlePanel.bHero.Damage(isCri, damage);
 	}
 
 	public void Damage(bool isCri, long amount)

@@ -27,8 +27,8 @@ public class BattleHero : BattleCharacter
 	{
 		base.Atk();
 		bool isCri;
-		long num = HitAmount(battlePanel.battleStatus.heroAtk, battlePanel.battleStatus.heroCritical, battlePanel.battleStatus.heroCriRate, out isCri);
-		battlePanel.bEnemy.Damage(isCri, num);
+		long damage = HitAmount(battlePanel.battleStatus.heroAtk, battlePanel.battleStatus.heroCritical, battlePanel.battleStatus.heroCriRate, out isCri);
+		battlePanel.bEnemy.Damage(isCri, damage);
 	}
 
 	public void Damage(bool isCri, long amount)

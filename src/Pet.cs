@@ -27,15 +27,15 @@ public class Pet : BattleCharacter
 	public override void Init()
 	{
 		base.Init();
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		PetMaster petMaster = CommonCanvas.s_CommonCanvas.petMasterTable.All[SavableSingleton<SaveData>.Instance.heroSaveData.petNumber];
 		waitImageList = Resources.LoadAll<Sprite>("Pet/" + petMaster.ImageString + "/wait");
 		attackImageList = Resources.LoadAll<Sprite>("Pet/" + petMaster.ImageString + "/attack");
 		// Size scales with the sprite's texture width by 1.4, capped at 150 units. A width of 100
 		// gives 140, and 120 gives 150.
-		float num = Mathf.Min((float)waitImageList[0].textureRect.width * 1.4f, 150f);
-		petImage = base.transform.Find("PetImage").GetComponent<Image>();
-		petImage.rectTransform.sizeDelta = new Vector2(num, num);
+		float size = Mathf.Min(waitImageList[0].textureRect.width * 1.4f, 150f);
+		petImage = transform.Find("PetImage").GetComponent<Image>();
+		petImage.rectTransform.sizeDelta = new Vector2(size, size);
 		speed = petMaster.Speed;
 		atkRate = petMaster.RateAtk;
 		CalcSpeedBar();
@@ -67,19 +67,19 @@ public class Pet : BattleCharacter
 		base.Atk();
 		SoundManager.Instance.PlaySE(16);
 		anim.SetBool("Attack", true);
-		long num = CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.petAtk;
-		float num2 = UnityEngine.Random.Range(0f, 100f);
+		long damage = CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.petAtk;
+		float critRoll = UnityEngine.Random.Range(0f, 100f);
 		bool isCri = false;
 		// The pet uses the hero's crit chance and multiplier.
-		if (num2 <= CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.heroCritical)
+		if (critRoll <= CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.heroCritical)
 		{
 			isCri = true;
-			num = (long)((float)num * CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.heroCriRate);
+			damage = (long)(damage * CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.heroCriRate);
 		}
 		// Each hit varies randomly between the base value and 20% more. A float Range excludes
 		// nothing, so values from 100 to 120 are possible.
-		num = (long)UnityEngine.Random.Range((float)num, (float)num * 1.2f);
-		CommonCanvas.s_CommonCanvas.battlePanel.bEnemy.Damage(isCri, num);
+		damage = (long)UnityEngine.Random.Range(damage, damage * 1.2f);
+		CommonCanvas.s_CommonCanvas.battlePanel.bEnemy.Damage(isCri, damage);
 	}
 
 	public override void CalcSpeedBar()
@@ -90,7 +90,7 @@ public class Pet : BattleCharacter
 		}
 		else if (atkTimer >= speed)
 		{
-			speedBar.localScale = new Vector3(1f, 1f, 1f);
+			speedBar.localScale = Vector3.one;
 			// The timer is clamped so the bar never overshoots between attacks.
 			atkTimer = speed;
 		}
