@@ -45,12 +45,12 @@ public class BattleWin : MonoBehaviour
 			}
 			else if (dropSyurui == 1)
 			{
-				SoubiMaster soubiMaster2 = CommonCanvas.s_CommonCanvas.bouguMasterTable.All[dropNumber];
-				getImageFrame.sprite = CommonCanvas.s_CommonCanvas.starRateFrameList[soubiMaster2.StarRate - 1];
-				getImage.sprite = CommonCanvas.s_CommonCanvas.bouguImageList[soubiMaster2.ImageNumber];
-				getName.text = soubiMaster2.Name_ja;
-				int getBoolInt2 = SavableSingleton<SaveData>.Instance.bouguSaveDataList[dropNumber].getBoolInt;
-				if (getBoolInt2 == 0)
+				SoubiMaster bouguMaster = CommonCanvas.s_CommonCanvas.bouguMasterTable.All[dropNumber];
+				getImageFrame.sprite = CommonCanvas.s_CommonCanvas.starRateFrameList[bouguMaster.StarRate - 1];
+				getImage.sprite = CommonCanvas.s_CommonCanvas.bouguImageList[bouguMaster.ImageNumber];
+				getName.text = bouguMaster.Name_ja;
+				int getBoolInt = SavableSingleton<SaveData>.Instance.bouguSaveDataList[dropNumber].getBoolInt;
+				if (getBoolInt == 0)
 				{
 					SavableSingleton<SaveData>.Instance.bouguSaveDataList[dropNumber].getBoolInt = 1;
 					newImageObject.SetActive(true);
@@ -67,8 +67,8 @@ public class BattleWin : MonoBehaviour
 				getImageFrame.sprite = CommonCanvas.s_CommonCanvas.starRateFrameList[akuseMaster.StarRate - 1];
 				getImage.sprite = CommonCanvas.s_CommonCanvas.akuseImageList[akuseMaster.ImageNumber];
 				getName.text = akuseMaster.Name_ja;
-				int getBoolInt3 = SavableSingleton<SaveData>.Instance.akuseSaveDataList[dropNumber].getBoolInt;
-				if (getBoolInt3 == 0)
+				int getBoolInt = SavableSingleton<SaveData>.Instance.akuseSaveDataList[dropNumber].getBoolInt;
+				if (getBoolInt == 0)
 				{
 					SavableSingleton<SaveData>.Instance.akuseSaveDataList[dropNumber].getBoolInt = 1;
 					newImageObject.SetActive(true);
@@ -90,8 +90,8 @@ public class BattleWin : MonoBehaviour
 			// later win until something else resets it.
 			if (BattlePanel.s_gekirareBool)
 			{
-				float num = UnityEngine.Random.Range(0f, 100f);
-				if ((double)num <= 30.0)
+				float crystalRoll = UnityEngine.Random.Range(0f, 100f);
+				if (crystalRoll <= 30.0)
 				{
 					SavableSingleton<SaveData>.Instance.moneyData.crystal++;
 					getSunatokei.gameObject.SetActive(true);
@@ -104,9 +104,9 @@ public class BattleWin : MonoBehaviour
 			}
 			else
 			{
-				float num2 = UnityEngine.Random.Range(0f, 100f);
+				float crystalRoll = UnityEngine.Random.Range(0f, 100f);
 				// Normal enemies give a crystal about 1.8% of the time.
-				if ((double)num2 <= 1.8)
+				if (crystalRoll <= 1.8)
 				{
 					SavableSingleton<SaveData>.Instance.moneyData.crystal++;
 					getSunatokei.gameObject.SetActive(true);
@@ -118,6 +118,6 @@ public class BattleWin : MonoBehaviour
 				}
 			}
 		}
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 	}
 }
