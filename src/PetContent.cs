@@ -60,7 +60,7 @@ public class PetContent : MonoBehaviour
 	}
 	public void PressSelfPet()
 	{
-		SoundManager.Instance.PlaySE(0);
+		SoundManager.Instance.PlaySE((int)SoundObject.SeName.label1);
 		CommonCanvas.s_CommonCanvas.petPanel.OpenKakuninPane(listIndex);
 	}
 }

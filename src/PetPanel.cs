@@ -44,9 +44,9 @@ public class PetPanel : PanelParent
 		{
 			var go = Instantiate(content);
 			go.transform.SetParent(contentParent);
-			go.transform.localScale = new Vector3(1f, 1f, 1f);
-			var obj = go.GetComponent<PetContent>();
-			obj.SetPetContent(i);
+			go.transform.localScale = Vector3.one;
+			var petContent = go.GetComponent<PetContent>();
+			petContent.SetPetContent(i);
 		}
 		SavableSingleton<SaveData>.Instance.Save();
 		SetParentHeight();
@@ -93,7 +93,7 @@ public class PetPanel : PanelParent
 
 	public void CloseKakuninPanel()
 	{
-		SoundManager.Instance.PlaySE(1);
+		SoundManager.Instance.PlaySE((int)SoundObject.SeName.cancel9);
 		kakuninNameText.text = string.Empty;
 		kakuninPanel.SetActive(false);
 	}
@@ -112,7 +112,7 @@ public class PetPanel : PanelParent
 		}
 		else
 		{
-			contentParent.GetComponent<RectTransform>().sizeDelta = new Vector2(cs_size.x, (float)(90 * count + 60));
+			contentParent.GetComponent<RectTransform>().sizeDelta = new Vector2(cs_size.x, 90 * count + 60);
 		}
 	}
 
