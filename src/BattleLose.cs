@@ -8,6 +8,6 @@ public class BattleLose : MonoBehaviour
 {
 	public void Init()
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 	}
 }

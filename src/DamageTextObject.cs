@@ -8,12 +8,12 @@ public class DamageTextObject : MonoBehaviour
 	public void SetText(string s)
 	{
 		text.text = s;
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		Invoke("Hide", 0.6f);
 	}
 
 	private void Hide()
 	{
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 }

@@ -9,7 +9,7 @@ public class Pool : MonoBehaviour
 	/// </summary>
 	public GameObject GetInstance()
 	{
-		foreach (Transform item in base.transform)
+		foreach (Transform item in transform)
 		{
 			if (!item.gameObject.activeSelf)
 			{
@@ -17,8 +17,8 @@ public class Pool : MonoBehaviour
 				return item.gameObject;
 			}
 		}
-		GameObject obj = Object.Instantiate(prefab, base.transform);
-		obj.SetActive(true);
-		return obj;
+		GameObject instance = Object.Instantiate(prefab, transform);
+		instance.SetActive(true);
+		return instance;
 	}
 }
