@@ -161,12 +161,12 @@ public class Hero : MonoBehaviour
 		SavableSingleton<SaveData>.Instance.heroSaveData.saveLevel = status.level;
 		SavableSingleton<SaveData>.Instance.heroSaveData.nextTotalExp = nextTotalExp;
 
-		int num = 0;
+		int spentPoints = 0;
 		for (int i = 0; i < SavableSingleton<SaveData>.Instance.heroSaveData.pointList.Length; i++) {
-			num += SavableSingleton<SaveData>.Instance.heroSaveData.pointList [i];
+			spentPoints += SavableSingleton<SaveData>.Instance.heroSaveData.pointList [i];
 		}
 		// 5 points per level beyond the first, minus those spent. Level 3 with 4 spent leaves 6.
-		SavableSingleton<SaveData>.Instance.heroSaveData.furiwakePoint = status.level * 5 - 5 - num;
+		SavableSingleton<SaveData>.Instance.heroSaveData.furiwakePoint = status.level * 5 - 5 - spentPoints;
 
 		//次のレベルまでの必要経験値＝＝　全ての経験値 - 前の経験値
 		nextLevelAmount = nextTotalExp - allExp;
