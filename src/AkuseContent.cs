@@ -121,7 +121,7 @@ public class AkuseContent : MonoBehaviour
 	/// </summary>
 	public void PressSelfAkuse()
 	{
-		SoundManager.Instance.PlaySE(0);
+		SoundManager.Instance.PlaySE((int)SoundObject.SeName.label1);
 		if (SavableSingleton<SaveData>.Instance.akuseSaveDataList[listIndex].getBoolInt == 0)
 		{
 			CommonCanvas.s_CommonCanvas.soubiBuyPanel.Init(2, listIndex);

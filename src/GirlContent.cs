@@ -23,7 +23,7 @@ public class GirlContent : MonoBehaviour
 
 	public void PressSelf()
 	{
-		SoundManager.Instance.PlaySE(0);
+		SoundManager.Instance.PlaySE((int)SoundObject.SeName.label1);
 		CommonCanvas.s_CommonCanvas.girlPanel.SelectGirl(girlNumber);
 	}
 

@@ -43,12 +43,12 @@ public class MenuPanel : PanelParent
 
 	public void OpenStatusPanel()
 	{
-		SoundManager.Instance.PlaySE(0);
+		SoundManager.Instance.PlaySE((int)SoundObject.SeName.label1);
 		statusPanel.Init();
 	}
 	public void OpenSoubiStatusPanel()
 	{
-		SoundManager.Instance.PlaySE(0);
+		SoundManager.Instance.PlaySE((int)SoundObject.SeName.label1);
 		soubiStatusPanel.Init();
 	}
 }

@@ -131,7 +131,7 @@ public class SoubiContent : MonoBehaviour
 	// 武器系は一つのみの装備なので装備可能になればあかくなる
 	public void PressSelfBuki()
 	{
-		SoundManager.Instance.PlaySE(0);
+		SoundManager.Instance.PlaySE((int)SoundObject.SeName.label1);
 		if (SavableSingleton<SaveData>.Instance.bukiSaveDataList[listIndex].getBoolInt == 0)
 		{
 			CommonCanvas.s_CommonCanvas.soubiBuyPanel.Init(0, listIndex);
@@ -148,7 +148,7 @@ public class SoubiContent : MonoBehaviour
 
 	public void PressSelfBougu()
 	{
-		SoundManager.Instance.PlaySE(0);
+		SoundManager.Instance.PlaySE((int)SoundObject.SeName.label1);
 		if (SavableSingleton<SaveData>.Instance.bouguSaveDataList[listIndex].getBoolInt == 0)
 		{
 			CommonCanvas.s_CommonCanvas.soubiBuyPanel.Init(1, listIndex);

@@ -109,7 +109,7 @@ public class StatusPanelContent : MonoBehaviour
 
     public void PressPlusButton()
     {
-        SoundManager.Instance.PlaySE(0);
+        SoundManager.Instance.PlaySE((int)SoundObject.SeName.label1);
 
         StatusPanel.s_nokoriPoint--;
 
@@ -125,7 +125,7 @@ public class StatusPanelContent : MonoBehaviour
 
     public void AllPlusButton()
     {
-        SoundManager.Instance.PlaySE(0);
+        SoundManager.Instance.PlaySE((int)SoundObject.SeName.label1);
 
         // Both counters take the remaining points before the pool is zeroed.
         StatusPanel.s_usePoint += StatusPanel.s_nokoriPoint;
@@ -151,7 +151,7 @@ public class StatusPanelContent : MonoBehaviour
             half = 1;
         }
 
-        SoundManager.Instance.PlaySE(0);
+        SoundManager.Instance.PlaySE((int)SoundObject.SeName.label1);
 
         StatusPanel.s_usePoint += half;
 
@@ -168,7 +168,7 @@ public class StatusPanelContent : MonoBehaviour
 
     public void PressMainasuButton()
     {
-        SoundManager.Instance.PlaySE(0);
+        SoundManager.Instance.PlaySE((int)SoundObject.SeName.label1);
 
         StatusPanel.s_nokoriPoint++;
         StatusPanel.s_usePoint--;
