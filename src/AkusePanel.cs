@@ -43,7 +43,7 @@ public class AkusePanel : PanelParent
 		{
 			var go = Instantiate(content);
 			go.transform.SetParent(contentParent);
-			go.transform.localScale = new Vector3(1f, 1f, 1f);
+			go.transform.localScale = Vector3.one;
 			var obj = go.GetComponent<AkuseContent>();
 			obj.SetAkuseContent(i);
 
@@ -81,7 +81,7 @@ public class AkusePanel : PanelParent
 		}
 		else
 		{
-			contentParent.GetComponent<RectTransform>().sizeDelta = new Vector2(cs_size.x, (float)(130 * (count / 3 + 1) + 60));
+			contentParent.GetComponent<RectTransform>().sizeDelta = new Vector2(cs_size.x, 130 * (count / 3 + 1) + 60);
 		}
 	}
 

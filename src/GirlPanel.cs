@@ -17,7 +17,7 @@ public class GirlPanel : PanelParent
 			{
 				var go = Instantiate(content);
 				go.transform.SetParent(contentParent);
-				go.transform.localScale = new Vector3(1f, 1f, 1f);
+				go.transform.localScale = Vector3.one;
 				go.Init(i);
 			}
 		}

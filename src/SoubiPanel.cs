@@ -125,7 +125,7 @@ public class SoubiPanel : PanelParent
 		}
 		else
 		{
-			contentParent.GetComponent<RectTransform>().sizeDelta = new Vector2(cs_size.x, (float)(90 * count + 60));
+			contentParent.GetComponent<RectTransform>().sizeDelta = new Vector2(cs_size.x, 90 * count + 60);
 		}
 	}
 
