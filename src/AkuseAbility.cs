@@ -26,30 +26,30 @@ public class AkuseAbility
             }
             AkuseMaster m = CommonCanvas.s_CommonCanvas.akuseMasterTable.All[n];
             // The value AkuseContent.SetAkuseText shows.
-            int val = m.Amount + m.Amount * (1 + save.akuseSaveDataList[n].plusAmount) / 10;
+            int amount = m.Amount + m.Amount * (1 + save.akuseSaveDataList[n].plusAmount) / 10;
             int[] list = m.SelectAdd == 0 ? addStatusList : addStatusRateList;
             if (m.SelectAkuse == 0)
             {
-                list[m.SelectStatus] += val;
+                list[m.SelectStatus] += amount;
             }
             else if (m.SelectAkuse == 1)
             {
                 for (int i = 0; i < list.Length; i++)
                 {
-                    list[i] += val;
+                    list[i] += amount;
                 }
             }
             else if (m.SelectAkuse == 2)
             {
-                addExpRate += val;
+                addExpRate += amount;
             }
             else if (m.SelectAkuse == 3)
             {
-                addGoldRate += val;
+                addGoldRate += amount;
             }
             else if (m.SelectAkuse == 4)
             {
-                addEndCount += val;
+                addEndCount += amount;
             }
         }
     }

@@ -61,16 +61,16 @@ public class AkuseContent : MonoBehaviour
 	/// Owned items show their plus level and no price; unowned ones show a price, or are masked
 	/// when Value is negative.
 	/// </summary>
-	private void SetCommon(AkuseMaster b, int pAmount)
+	private void SetCommon(AkuseMaster akuseMaster, int plusAmount)
 	{
 		outLine.enabled = false;
 
 		if (isGotNumber == 1)
 		{
-			if (pAmount != 0)
+			if (plusAmount != 0)
 			{
 				plusAmountText.gameObject.SetActive(true);
-				plusAmountText.text = "+" + pAmount;
+				plusAmountText.text = "+" + plusAmount;
 			}
 			else
 			{
@@ -78,16 +78,16 @@ public class AkuseContent : MonoBehaviour
 				plusAmountText.text = string.Empty;
 			}
 
-			statusNameText.text = b.Name_ja;
+			statusNameText.text = akuseMaster.Name_ja;
 			valueText.gameObject.SetActive(false);
-			amountText.text = SetAkuseText(b);
+			amountText.text = SetAkuseText(akuseMaster);
 			thisImage.color = new Color32(255, 255, 255, 255);
 			thisButton.interactable = true;
 		}
 		else
 		{
 			// 非追加soubipack対応
-			if (b.Value < 0)
+			if (akuseMaster.Value < 0)
 			{
 				statusNameText.text = "?????";
 				plusAmountText.gameObject.SetActive(false);
@@ -99,18 +99,18 @@ public class AkuseContent : MonoBehaviour
 			}
 			else
 			{
-				statusNameText.text = b.Name_ja;
+				statusNameText.text = akuseMaster.Name_ja;
 				plusAmountText.gameObject.SetActive(false);
-				amountText.text = SetAkuseText(b);
+				amountText.text = SetAkuseText(akuseMaster);
 				valueText.gameObject.SetActive(true);
-				valueText.text = b.Value.ToString() + " G";
+				valueText.text = akuseMaster.Value.ToString() + " G";
 				thisImage.color = new Color32(100, 100, 100, 255);
 				thisButton.interactable = true;
 			}
 		}
 		// StarRate starts at 1, so it is shifted to index the frame list; a StarRate of 0 would
 		// fall outside it.
-		akuseFrame.sprite = CommonCanvas.s_CommonCanvas.starRateFrameList[b.StarRate - 1];
+		akuseFrame.sprite = CommonCanvas.s_CommonCanvas.starRateFrameList[akuseMaster.StarRate - 1];
 	}
 
 
@@ -255,7 +255,7 @@ public class AkuseContent : MonoBehaviour
 		}
 
 		// 表記上は0始まり、実際の値は1始まり
-		var val = master.Amount + master.Amount * (1 + SavableSingleton<SaveData>.Instance.akuseSaveDataList[master.SortIndex].plusAmount) / 10;
-		return stName + val.ToString() + rateText;
+		var amount = master.Amount + master.Amount * (1 + SavableSingleton<SaveData>.Instance.akuseSaveDataList[master.SortIndex].plusAmount) / 10;
+		return stName + amount.ToString() + rateText;
 	}
 }

@@ -25,10 +25,10 @@ public class AkusePanel : PanelParent
 	}
 
 	/// <summary>
-	/// Opens the list for accessory slot num; rows are recreated and the equipped table reset on
+	/// Opens the list for accessory slot boxNumber; rows are recreated and the equipped table reset on
 	/// each open.
 	/// </summary>
-	public void AkusePanelInit(int num)
+	public void AkusePanelInit(int boxNumber)
 	{
 		CommonCanvas.s_CommonCanvas.menuPanel.soubiStatusPanel.gameObject.SetActive(false);
 		Header.s_header.gameObject.SetActive(false);
@@ -36,7 +36,7 @@ public class AkusePanel : PanelParent
 		goldText.text = "GOLD: " + SavableSingleton<SaveData>.Instance.moneyData.gold + " G";
 
 		s_beforeAkuseContentList = new AkuseContent[5];
-		akuseBoxNumber = num;
+		akuseBoxNumber = boxNumber;
 		count = CommonCanvas.s_CommonCanvas.akuseMasterTable.All.Count;
 
 		for (int i = 0; i < count; i++)
@@ -44,8 +44,8 @@ public class AkusePanel : PanelParent
 			var go = Instantiate(content);
 			go.transform.SetParent(contentParent);
 			go.transform.localScale = Vector3.one;
-			var obj = go.GetComponent<AkuseContent>();
-			obj.SetAkuseContent(i);
+			var row = go.GetComponent<AkuseContent>();
+			row.SetAkuseContent(i);
 
 			// Rows equipped in this slot get back their highlight and static entry; rows worn in
 			// other slots are locked.
@@ -55,11 +55,11 @@ public class AkusePanel : PanelParent
 				{
 					if (j == akuseBoxNumber)
 					{
-						obj.UsingAkuse();
+						row.UsingAkuse();
 					}
 					else
 					{
-						obj.OtherBoxAkuse();
+						row.OtherBoxAkuse();
 					}
 				}
 			}
@@ -99,9 +99,9 @@ public class AkusePanel : PanelParent
 
 	private void ChildDestroy()
 	{
-		foreach (Transform n in contentParent.transform)
+		foreach (Transform child in contentParent.transform)
 		{
-			Destroy(n.gameObject);
+			Destroy(child.gameObject);
 		}
 	}
 }

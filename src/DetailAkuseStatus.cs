@@ -18,10 +18,10 @@ public class DetailAkuseStatus : MonoBehaviour
 	public void SetAkuseStatus(int slot)
 	{
 		this.slot = slot;
-		int n = SavableSingleton<SaveData>.Instance.heroSaveData.setAkuseNumberList[slot];
+		int akuseNumber = SavableSingleton<SaveData>.Instance.heroSaveData.setAkuseNumberList[slot];
 
 		// -1 is an empty slot.
-		if (n == -1)
+		if (akuseNumber == -1)
 		{
 			akuseImage.sprite = CommonCanvas.s_CommonCanvas.hatenaSprite;
 			akuseFrame.sprite = CommonCanvas.s_CommonCanvas.starRateFrameList[0];
@@ -31,11 +31,11 @@ public class DetailAkuseStatus : MonoBehaviour
 			return;
 		}
 
-		AkuseMaster am = CommonCanvas.s_CommonCanvas.akuseMasterTable.All[n];
+		AkuseMaster am = CommonCanvas.s_CommonCanvas.akuseMasterTable.All[akuseNumber];
 		akuseImage.sprite = CommonCanvas.s_CommonCanvas.akuseImageList[am.ImageNumber];
 		akuseFrame.sprite = CommonCanvas.s_CommonCanvas.starRateFrameList[am.StarRate - 1];
 		akuseNameText.text = am.Name_ja;
-		int plusA = SavableSingleton<SaveData>.Instance.akuseSaveDataList[n].plusAmount;
+		int plusA = SavableSingleton<SaveData>.Instance.akuseSaveDataList[akuseNumber].plusAmount;
 		plusAmountText.text = plusA != 0 ? "+" + plusA : string.Empty;
 		statusText.text = AkuseContent.SetAkuseText(am);
 	}

@@ -16,16 +16,16 @@ public class DetailSoubiStatus : MonoBehaviour
 
     public void SetBukiStatus()
     {
-        int d = SavableSingleton<SaveData>.Instance.heroSaveData.buki_number;
+        int bukiNumber = SavableSingleton<SaveData>.Instance.heroSaveData.buki_number;
 
-        SoubiMaster sm = CommonCanvas.s_CommonCanvas.bukiMasterTable.All[d];
+        SoubiMaster sm = CommonCanvas.s_CommonCanvas.bukiMasterTable.All[bukiNumber];
 
         // StarRate starts at 1, so frame index is StarRate - 1.
         soubiFrame.sprite = CommonCanvas.s_CommonCanvas.starRateFrameList[sm.StarRate - 1];
         soubiImage.sprite = CommonCanvas.s_CommonCanvas.bukiImageList[sm.ImageNumber];
         soubiNameText.text = sm.Name_ja;
 
-        int plusA = SavableSingleton<SaveData>.Instance.bukiSaveDataList[d].plusAmount;
+        int plusA = SavableSingleton<SaveData>.Instance.bukiSaveDataList[bukiNumber].plusAmount;
 
         plusAmountText.text = "+" + plusA;
 
@@ -42,12 +42,12 @@ public class DetailSoubiStatus : MonoBehaviour
         // Each upgrade level adds a tenth of the base value, rounded down after multiplying:
         // Status 25 at +3 gives 25 + 75 / 10 = 32.
         statusText1.text = "ATK + "
-            + (sm.Status + SavableSingleton<SaveData>.Instance.bukiSaveDataList[d].plusAmount * sm.Status / 10).ToString();
+            + (sm.Status + SavableSingleton<SaveData>.Instance.bukiSaveDataList[bukiNumber].plusAmount * sm.Status / 10).ToString();
 
         // Items with a zero rate hide the second line entirely.
         if (sm.StatusRate != 0)
         {
-            statusText2.text = "RATE x " + (sm.StatusRate + SavableSingleton<SaveData>.Instance.bukiSaveDataList[d].plusAmount * sm.StatusRate / 10).ToString() + " %";
+            statusText2.text = "RATE x " + (sm.StatusRate + SavableSingleton<SaveData>.Instance.bukiSaveDataList[bukiNumber].plusAmount * sm.StatusRate / 10).ToString() + " %";
         }
         else
         {
@@ -57,15 +57,15 @@ public class DetailSoubiStatus : MonoBehaviour
 
     public void SetBouguStatus()
     {
-        int d = SavableSingleton<SaveData>.Instance.heroSaveData.bougu_number;
+        int bouguNumber = SavableSingleton<SaveData>.Instance.heroSaveData.bougu_number;
 
-        SoubiMaster sm = CommonCanvas.s_CommonCanvas.bouguMasterTable.All[d];
+        SoubiMaster sm = CommonCanvas.s_CommonCanvas.bouguMasterTable.All[bouguNumber];
 
         soubiFrame.sprite = CommonCanvas.s_CommonCanvas.starRateFrameList[sm.StarRate - 1];
         soubiImage.sprite = CommonCanvas.s_CommonCanvas.bouguImageList[sm.ImageNumber];
         soubiNameText.text = sm.Name_ja;
 
-        int plusA = SavableSingleton<SaveData>.Instance.bouguSaveDataList[d].plusAmount;
+        int plusA = SavableSingleton<SaveData>.Instance.bouguSaveDataList[bouguNumber].plusAmount;
 
         plusAmountText.text = "+" + plusA;
 
@@ -79,12 +79,12 @@ public class DetailSoubiStatus : MonoBehaviour
         }
 
         statusText1.text = "DEF + "
-            + (sm.Status + SavableSingleton<SaveData>.Instance.bouguSaveDataList[d].plusAmount * sm.Status / 10).ToString();
+            + (sm.Status + SavableSingleton<SaveData>.Instance.bouguSaveDataList[bouguNumber].plusAmount * sm.Status / 10).ToString();
 
         if (sm.StatusRate != 0)
         {
             statusText2.text = "RATE x " + 
-                (sm.StatusRate + SavableSingleton<SaveData>.Instance.bouguSaveDataList[d].plusAmount * sm.StatusRate / 10).ToString() + " %";
+                (sm.StatusRate + SavableSingleton<SaveData>.Instance.bouguSaveDataList[bouguNumber].plusAmount * sm.StatusRate / 10).ToString() + " %";
         }
         else
         {

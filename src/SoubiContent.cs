@@ -62,15 +62,15 @@ public class SoubiContent : MonoBehaviour
 	/// Owned items show their plus level and no price; unowned show a price, or are masked when
 	/// Value is negative.
 	/// </summary>
-	private void SetCommon(SoubiMaster b, int pAmount)
+	private void SetCommon(SoubiMaster soubiMaster, int plusAmount)
 	{
 		if (isGotNumber == 1)
 		{
-			soubiName.text = b.Name_ja;
-			if (pAmount != 0)
+			soubiName.text = soubiMaster.Name_ja;
+			if (plusAmount != 0)
 			{
 				plusAmountText.gameObject.SetActive(true);
-				plusAmountText.text = "+" + pAmount;
+				plusAmountText.text = "+" + plusAmount;
 			}
 			else
 			{
@@ -85,7 +85,7 @@ public class SoubiContent : MonoBehaviour
 		else
 		{
 			// 非追加soubipack対応
-			if (b.Value < 0)
+			if (soubiMaster.Value < 0)
 			{
 				soubiName.text = "???????";
 				plusAmountText.gameObject.SetActive(false);
@@ -98,17 +98,17 @@ public class SoubiContent : MonoBehaviour
 			}
 			else
 			{
-				soubiName.text = b.Name_ja;
+				soubiName.text = soubiMaster.Name_ja;
 				plusAmountText.gameObject.SetActive(false);
 				plusAmountText.text = string.Empty;
 				valueText.gameObject.SetActive(true);
-				valueText.text = b.Value.ToString() + " G";
+				valueText.text = soubiMaster.Value.ToString() + " G";
 				thisImage.color = new Color32(200, 200, 200, 255);
 				thisButton.interactable = true;
 			}
 		}
 		// StarRate is 1-based here too; 0 would index outside the frame list.
-		soubiFrame.sprite = CommonCanvas.s_CommonCanvas.starRateFrameList[b.StarRate - 1];
+		soubiFrame.sprite = CommonCanvas.s_CommonCanvas.starRateFrameList[soubiMaster.StarRate - 1];
 		noText.text = "No." + listIndex;
 	}
 

@@ -39,15 +39,15 @@ public class SoubiPanel : PanelParent
 			var index = 0;
 			bukiList = new List<SoubiContent>();
 
-			foreach (Transform n in contentParent.transform)
+			foreach (Transform child in contentParent.transform)
 			{
 				if (index < CommonCanvas.s_CommonCanvas.bukiMasterTable.All.Count)
 				{
-					bukiList.Add(n.GetComponent<SoubiContent>());
+					bukiList.Add(child.GetComponent<SoubiContent>());
 				}
 				else
 				{
-					Destroy(n.gameObject);
+					Destroy(child.gameObject);
 				}
 				index++;
 			}
@@ -82,15 +82,15 @@ public class SoubiPanel : PanelParent
 			var index = 0;
 			bouguList = new List<SoubiContent>();
 
-			foreach (Transform n in contentParent.transform)
+			foreach (Transform child in contentParent.transform)
 			{
 				if (index < CommonCanvas.s_CommonCanvas.bouguMasterTable.All.Count)
 				{
-					bouguList.Add(n.GetComponent<SoubiContent>());
+					bouguList.Add(child.GetComponent<SoubiContent>());
 				}
 				else
 				{
-					Destroy(n.gameObject);
+					Destroy(child.gameObject);
 				}
 				index++;
 			}

@@ -48,26 +48,26 @@ public class SoubiStatusPanel : PanelParent
             akuseList[i].SetAkuseStatus(i);
         }
 
-        int gn = SavableSingleton<SaveData>.Instance.heroSaveData.girlNumber;
+        int girlNumber = SavableSingleton<SaveData>.Instance.heroSaveData.girlNumber;
 
         // A negative number means no companion is chosen; the image is then left as it was.
-        if (gn >= 0)
+        if (girlNumber >= 0)
         {
-            GirlMaster gm = CommonCanvas.s_CommonCanvas.girlMasterTable.All[gn];
+            GirlMaster gm = CommonCanvas.s_CommonCanvas.girlMasterTable.All[girlNumber];
             girlImage.gameObject.SetActive(true);
-            // The image always comes from the first entry of nowGirlImageList, not from gn.
+            // The image always comes from the first entry of nowGirlImageList, not from girlNumber.
             girlImage.sprite = CommonCanvas.s_CommonCanvas.nowGirlImageList[0];
             girlNameText.text = gm.Name_ja;
             girlDiscText.text = GirlContent.SetStatusText(gm);
         }
 
-        int pn = SavableSingleton<SaveData>.Instance.heroSaveData.petNumber;
+        int petNumber = SavableSingleton<SaveData>.Instance.heroSaveData.petNumber;
 
-        if (pn >= 0)
+        if (petNumber >= 0)
         {
             // The pet button can only be pressed while no pet is owned, so it leads to buying one.
             petButton.interactable = false;
-            PetMaster pm = CommonCanvas.s_CommonCanvas.petMasterTable.All[pn];
+            PetMaster pm = CommonCanvas.s_CommonCanvas.petMasterTable.All[petNumber];
             petImage.gameObject.SetActive(true);
             // The sprite is loaded from Resources at "Pet/<ImageString>/wait".
             petImage.sprite = Resources.Load<Sprite>("Pet/" + pm.ImageString + "/wait");

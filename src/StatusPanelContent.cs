@@ -92,9 +92,9 @@ public class StatusPanelContent : MonoBehaviour
         buttonTimer = 0.0f;
     }
 
-    public void Init( int num )
+    public void Init( int index )
     {
-        statusNumber = num;
+        statusNumber = index;
         // Only this row resets; the shared pool belongs to StatusPanel.
         nowPoint = 0;
 
