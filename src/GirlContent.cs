@@ -12,11 +12,11 @@ public class GirlContent : MonoBehaviour
 
 	private int girlNumber;
 
-	public void Init(int num)
+	public void Init(int index)
 	{
-		girlNumber = num;
-		GirlMaster gm = CommonCanvas.s_CommonCanvas.girlMasterTable.All[num];
-		girlImage.sprite = Resources.Load<Sprite>("Hero/" + num);
+		girlNumber = index;
+		GirlMaster gm = CommonCanvas.s_CommonCanvas.girlMasterTable.All[index];
+		girlImage.sprite = Resources.Load<Sprite>("Hero/" + index);
 		nameText.text = gm.Name_ja;
 		statusText.text = SetStatusText(gm);
 	}

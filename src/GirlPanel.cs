@@ -24,10 +24,10 @@ public class GirlPanel : PanelParent
 		base.Init();
 	}
 
-	public void SelectGirl(int num)
+	public void SelectGirl(int girlNumber)
 	{
-		SavableSingleton<SaveData>.Instance.heroSaveData.girlNumber = num;
-		CommonCanvas.s_CommonCanvas.nowGirlImageList = Resources.LoadAll<Sprite>("Hero/" + num);
+		SavableSingleton<SaveData>.Instance.heroSaveData.girlNumber = girlNumber;
+		CommonCanvas.s_CommonCanvas.nowGirlImageList = Resources.LoadAll<Sprite>("Hero/" + girlNumber);
 		Hero.s_hero.touchPoint.SetHeroImage();
 		SelfClose();
 		// Saves the choice with the reset and loads Game1.
@@ -42,9 +42,9 @@ public class GirlPanel : PanelParent
 
 	private void ChildDestroy()
 	{
-		foreach (Transform n in contentParent.transform)
+		foreach (Transform child in contentParent.transform)
 		{
-			Destroy(n.gameObject);
+			Destroy(child.gameObject);
 		}
 	}
 }
