@@ -48,16 +48,16 @@ public class SoundManager : SingletonMono<SoundManager>
         seSource.Stop();
     }
 
-    // flag is 0 for muted, as OptionPanel stores it.
-    public void SetbgmMute(int flag)
+    // boolInt is 0 for muted, as OptionPanel stores it.
+    public void SetbgmMute(int boolInt)
     {
-        soundVolume.bgmMute = flag == 0;
+        soundVolume.bgmMute = boolInt == 0;
         bgmSource.mute = soundVolume.bgmMute;
     }
 
-    public void SetseMute(int flag)
+    public void SetseMute(int boolInt)
     {
-        soundVolume.seMute = flag == 0;
+        soundVolume.seMute = boolInt == 0;
         seSource.mute = soundVolume.seMute;
     }
 }
