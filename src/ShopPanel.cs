@@ -7,7 +7,7 @@ public class ShopPanel : PanelParent
 {
     public Text[] price;
     public static string[] pricetext;
-    public static Action kk;
+    public static Action refreshPrices;
 
     /// <summary>
     /// Registers the refresh action and runs it once, so prices that arrived before this panel
@@ -15,7 +15,7 @@ public class ShopPanel : PanelParent
     /// </summary>
     private void Start()
     {
-        kk = () =>
+        refreshPrices = () =>
         {
             if (pricetext != null)
             {
@@ -33,7 +33,7 @@ public class ShopPanel : PanelParent
             }
             return;
         };
-        kk.Invoke();
+        refreshPrices.Invoke();
     }
 
     /// <summary>
@@ -77,9 +77,9 @@ public class ShopPanel : PanelParent
         // old prices on screen.
         try
         {
-            if (kk != null)
+            if (refreshPrices != null)
             {
-                kk.Invoke();
+                refreshPrices.Invoke();
             }
         }
         catch (Exception)
