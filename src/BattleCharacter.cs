@@ -26,7 +26,8 @@ public class BattleCharacter : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The seconds between attacks. The hero and the enemy take it from status.speed.
+	/// The seconds between attacks. The hero and the enemy take it from status.speed, the pet from
+	/// its speed.
 	/// </summary>
 	protected virtual float AtkInterval()
 	{
@@ -34,7 +35,8 @@ public class BattleCharacter : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The hero's and the enemy's timer: while the fight goes on, they attack every AtkInterval.
+	/// The fighters' timer: while the fight goes on, and not on the start, win and lose screens,
+	/// they attack every AtkInterval.
 	/// </summary>
 	protected void UpdateAtkTimer()
 	{
@@ -51,8 +53,8 @@ public class BattleCharacter : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A hit as Pet.Atk makes it: a critical by the percent chance multiplies it by criRate, then
-	/// it varies from x1 to x1.2.
+	/// A hit of any fighter: a critical by the percent chance multiplies it by criRate, then it
+	/// varies from x1 to x1.2. A float Range excludes nothing, so 100 gives 100 to 120.
 	/// </summary>
 	protected static long HitAmount(long atk, float critical, float criRate, out bool isCri)
 	{

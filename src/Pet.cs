@@ -47,19 +47,13 @@ public class Pet : BattleCharacter
 
 	private void Update()
 	{
-		if (CommonCanvas.s_CommonCanvas.battlePanel.isBattling)
-		{
-			// The timer advances only while the panel reports an active fight, so the pet pauses
-			// during the start, win and lose screens.
-			atkTimer += Time.deltaTime;
-			CalcSpeedBar();
-			// speed is the attack interval in seconds; a larger value means slower attacks.
-			if (atkTimer >= speed)
-			{
-				atkTimer = 0f;
-				Atk();
-			}
-		}
+		UpdateAtkTimer();
+	}
+
+	// speed is the attack interval in seconds; a larger value means slower attacks.
+	protected override float AtkInterval()
+	{
+		return speed;
 	}
 
 	public override void Atk()
@@ -67,18 +61,9 @@ public class Pet : BattleCharacter
 		base.Atk();
 		SoundManager.Instance.PlaySE(16);
 		anim.SetBool("Attack", true);
-		long damage = CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.petAtk;
-		float critRoll = UnityEngine.Random.Range(0f, 100f);
-		bool isCri = false;
+		bool isCri;
 		// The pet uses the hero's crit chance and multiplier.
-		if (critRoll <= CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.heroCritical)
-		{
-			isCri = true;
-			damage = (long)(damage * CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.heroCriRate);
-		}
-		// Each hit varies randomly between the base value and 20% more. A float Range excludes
-		// nothing, so values from 100 to 120 are possible.
-		damage = (long)UnityEngine.Random.Range(damage, damage * 1.2f);
+		long damage = HitAmount(CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.petAtk, CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.heroCritical, CommonCanvas.s_CommonCanvas.battlePanel.battleStatus.heroCriRate, out isCri);
 		CommonCanvas.s_CommonCanvas.battlePanel.bEnemy.Damage(isCri, damage);
 	}
 
